@@ -174,7 +174,7 @@ public class EffectCtrl {
 	/// <summary>
 	/// The argument order must match trName in the array overload.
 	/// </summary>
-	public void	GetMessage( string gold , string worldStone , string diamond , string equipment , string caveStone ){
+	public void	GetMessage( string gold , string worldStone , string diamond , string equipment = "" , string caveStone = "" ){
 		GetMessage( new string[]{ gold , worldStone , diamond , equipment , caveStone } , false );
 	}
 

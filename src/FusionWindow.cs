@@ -42,7 +42,7 @@ public class FusionWindow : Window
     /// 成功確率（スライダーで選ばれた値を交える）
     /// </summary>
     private int successRate
-    { get { return baseSuccessRate + (int)(slider.value / rateBs) + ShopManager.Ins.GetItem(ItemId.SuccessUpper).Val; } }
+    { get { return baseSuccessRate + (int)(slider.value / rateBs) + ShopManager.Ins.GetItem(ShopDefine.SP_FUSION_BOOK).Val; } }
 
     // 合成ボタン
     private Button doButton;

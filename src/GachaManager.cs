@@ -201,7 +201,7 @@ public class GachaManager
             Debug.Log("未実装:" + type.ToString());
         }
         //装備指定がなければランダムで作る
-        if (eqType == EquipmentBase.Types.Null)
+        if (eqType == EquipmentBase.Types.None)
         {
             eq = EquipmentManager.Ins.CreateEquipment(id, true, lv);
         }

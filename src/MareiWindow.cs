@@ -72,7 +72,7 @@ public class MareiWindow : Window
         {
             // Empty effect slots are skipped, but val keeps the original array index so it still
             // points at the right option.
-            if (options[i].BaseId == (int)EquipmentOptionBaseDefine.BaseIdDef.NoneOption) continue;
+            if (options[i].BaseId == EquipmentOptionBaseDefine.EO_NONE) continue;
             int val = i;
             var tr = InvokeCtrl.Ins.Inst(itemPrefab);
             tr.SetParent(content, false);

@@ -86,7 +86,7 @@ public class PetManager
     get{ return new Pet[] {GetPet(TeamArray[0]), GetPet(TeamArray[1]), GetPet(TeamArray[2])}; }
   }
 
-  public Pet Create(CreateTypes type, bool isDiamond)
+  public Pet Create(CreateTypes type, bool isDiamond = false)
   {
     int rate = 1;
     var optionCnt = 0;

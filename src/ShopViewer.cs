@@ -1,4 +1,5 @@
 using System;
+using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -66,7 +67,7 @@ public class ShopViewer
       }));
       // Fallback parent for an unhandled type; it still creates an empty GameObject on every
       // iteration.
-      Transform transform = new GameObject().transform;
+      Transform fallback = new GameObject().transform;
       Transform freeContent;
       switch (byType.Type)
       {
@@ -84,7 +85,7 @@ public class ShopViewer
           break;
         default:
           Debug.Log((object) "未実装");
-          freeContent = transform;
+          freeContent = fallback;
           break;
       }
       // false keeps the prefab's local layout instead of preserving world position.
