@@ -41,11 +41,11 @@ public class Communication : MonoBehaviour
 
 	private IEnumerator DoProcess(Action<Status, string> after, string url, WWWForm form)
 	{
-		StartCoroutine (Process (url, form));
-
-		while (status == Status.Connecting)
+		// The request runs inside this coroutine, so its status is read before another request can overwrite it.
+		var process = Process (url, form);
+		while (process.MoveNext ())
 		{
-			yield return new WaitForSeconds (WAIT_TIME);
+			yield return process.Current;
 		}
 
 		if (after != null)

@@ -38,15 +38,16 @@ public static class Game
         return condition();
     }
 
-    /// <summary>The object at a path from a root (NAME[n] picks the n-th sibling of that name), or null.</summary>
+    /// <summary>The object at a path from a root, or null. Where siblings share a name, NAME[n] picks the n-th,
+    /// and NAME alone the last one, drawn on top of the others (the one a finger reaches).</summary>
     public static GameObject Find(string path)
     {
         IEnumerable<Transform> level = Player.RootObjects.Select(g => g.transform);
         Transform found = null;
         foreach (Match m in Regex.Matches(path, @"([^/\[]+(?:\([^)]*\))?[^/\[]*)(?:\[(\d+)\])?")) {
             var same = level.Where(t => t.name == m.Groups[1].Value).ToList();
-            int n = m.Groups[2].Success ? int.Parse(m.Groups[2].Value) : 0;
-            if (n >= same.Count) { return null; }
+            int n = m.Groups[2].Success ? int.Parse(m.Groups[2].Value) : same.Count - 1;
+            if (n < 0 || n >= same.Count) { return null; }
             found = same[n];
             level = found.Cast<Transform>();
         }

@@ -10,7 +10,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         internal static long Next() { lock (rnd) { return rnd.NextInt64(); } }
     }
 
-    public struct ObscuredLong : IEquatable<ObscuredLong>
+    public struct ObscuredLong : IEquatable<ObscuredLong>, IFormattable
     {
         readonly long key, hidden;
         ObscuredLong(long value) { key = Keys.Next(); hidden = value ^ key; }
@@ -26,9 +26,10 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public override bool Equals(object o) { return o is ObscuredLong l && Equals(l); }
         public override int GetHashCode() { return Value.GetHashCode(); }
         public override string ToString() { return Value.ToString(); }
+        public string ToString(string format, IFormatProvider provider) { return Value.ToString(format, provider); }
     }
 
-    public struct ObscuredInt : IEquatable<ObscuredInt>
+    public struct ObscuredInt : IEquatable<ObscuredInt>, IFormattable
     {
         readonly int key, hidden;
         ObscuredInt(int value) { key = (int)Keys.Next(); hidden = value ^ key; }
@@ -44,6 +45,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public override bool Equals(object o) { return o is ObscuredInt i && Equals(i); }
         public override int GetHashCode() { return Value.GetHashCode(); }
         public override string ToString() { return Value.ToString(); }
+        public string ToString(string format, IFormatProvider provider) { return Value.ToString(format, provider); }
     }
 
     public struct ObscuredBool : IEquatable<ObscuredBool>
