@@ -55,7 +55,7 @@ public class Crypt2 {
 		byte[] decrypted = new byte[encrypted.Length];
 
 		CryptoStream cryptStream = new CryptoStream(new MemoryStream(encrypted), rijndael.CreateDecryptor(), CryptoStreamMode.Read);
-		int length = cryptStream.Read (decrypted, 0, decrypted.Length);
+		int length = cryptStream.ReadAtLeast (decrypted, decrypted.Length, false);
 
 		return System.Text.Encoding.UTF8.GetString (decrypted, 0, length);
 	}

@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -21,6 +22,44 @@ public class StartTest : Play
         StartTo("Main");
     }
 
+    /// <summary>Presses the prologue's button as soon as it can be pressed, until the name window opens or Main loads.</summary>
+    static void StepPrologue()
+    {
+        while (Player.SceneName == "Prologue" && !Game.Find("Canvas/NameInputWindow").activeSelf) {
+            Assert.True(Game.RunUntil(() => Game.Click("Canvas/Button") == null || Player.SceneName != "Prologue", 5));
+            Game.Run(0.1f);
+        }
+    }
+
+    [Fact]
+    public void PrologueRefusesAnEmptyNameKeepsATypedOneAndEndsInMain()
+    {
+        StartTo("Prologue");
+        Game.Run(0.1f);
+        Assert.Equal("プロローグ", Game.Text("Canvas/Curtain/Text"));
+        StepPrologue();
+        Assert.NotEqual("", Game.Text("Canvas/TalkSet/Msg/Text"));
+        Shown("Canvas/NameInputWindow");
+        Assert.NotNull(Game.Click("Canvas/Button"));
+
+        Click("Canvas/NameInputWindow/OkButton");
+        Assert.Equal("なまえがにゅうりょくされていません。", Game.Text("Canvas/NameInputWindow/Talk/Text"));
+        Shown("Canvas/NameInputWindow");
+
+        Assert.Null(Game.Type("Canvas/NameInputWindow/NameInputField", "もん,ばん#1"));
+        Click("Canvas/NameInputWindow/OkButton");
+        Shown("Canvas/NameInputWindow", false);
+        Assert.False(Cdm.Ins.CompPrologue);
+        StepPrologue();
+        StartTo("Main");
+        Assert.True(Cdm.Ins.CompPrologue);
+
+        Restart();
+        StartTo("Main");
+        Game.Run(0.2f);
+        Assert.Equal("もん,ばん#1", CharaManager.Ins.Chara.Name);
+    }
+
     [Fact]
     public void SavesSurviveARestart()
     {
@@ -32,6 +71,32 @@ public class StartTest : Play
         Assert.Equal(7, (int)Cdm.Ins.StageNo);
         Assert.Equal(7, (int)Cdm.Ins.MaxStageNo);
         Assert.True(Cdm.Ins.AutoDismantleRun);
-        Assert.DoesNotContain("SAVE_GOLD", System.IO.File.ReadAllText(System.IO.Path.Combine(DataPath, "PlayerPrefs.txt")));
+        Assert.DoesNotContain("SAVE_GOLD", File.ReadAllText(Path.Combine(DataPath, "PlayerPrefs.txt")));
+    }
+
+    [Fact]
+    public void EachGuideWindowShowsOnceAndIsRemembered()
+    {
+        StartMain();
+        Shown("Canvas/Window/GuideWindow");
+        Click("Canvas/Window/GuideWindow/Background/OkButton");
+        Shown("Canvas/Window/GuideWindow", false);
+
+        Click("Canvas/Menu/ButtonList/GachaButton");
+        Shown("Canvas/Window/GuideWindow");
+        string gachaGuide = Game.Text("Canvas/Window/GuideWindow/Background/Title");
+        Click("Canvas/Window/GuideWindow/Background/OkButton");
+        Click("Canvas/Menu/ButtonList/StatusButton");
+        Click("Canvas/Window/GuideWindow/Background/OkButton");
+        Click("Canvas/Menu/ButtonList/GachaButton");
+        Shown("Canvas/Window/GuideWindow", false);
+
+        Restart();
+        StartTo("Main");
+        Game.Run(0.2f);
+        Shown("Canvas/Window/GuideWindow", false);
+        Click("Canvas/Menu/ButtonList/GachaButton");
+        Shown("Canvas/Window/GuideWindow", false);
+        Assert.NotEqual("", gachaGuide);
     }
 }

@@ -62,7 +62,12 @@ namespace DG.Tweening
 
         static float Pick(float a, float b, float use) { return use == 0 ? a : b; }
 
-        internal override void Apply(float t) { setter(from + (to - from) * t); }
+        /// <summary>Sets only the axes this tween drives (DOMoveX leaves y and z to other tweens).</summary>
+        internal override void Apply(float t)
+        {
+            Vector3 v = from + (to - from) * t, cur = getter();
+            setter(new Vector3(Pick(cur.x, v.x, mask.x), Pick(cur.y, v.y, mask.y), Pick(cur.z, v.z, mask.z)));
+        }
     }
 
     public class Sequence : Tween
