@@ -44,7 +44,12 @@ public static class Scenes
 
     static string[] MainHidden()
     {
-        var hidden = new List<string> { "Canvas/NameInputWindow", "Canvas/Top/DebugButton" };
+        var hidden = new List<string> {
+            "Canvas/NameInputWindow", "Canvas/Top/DebugButton", "Canvas/Menu/EquipmentPanel", "Canvas/Menu/ExchangePanel",
+            "Canvas/Menu/ShopPanel", "Canvas/Menu/GachaPanel", "Canvas/Menu/SubMenuPanel", "Canvas/Menu/CharaPanel/Pet",
+            "Canvas/Menu/CharaPanel/Pet/Equipment/Pet2", "Canvas/Menu/CharaPanel/Pet/Equipment/Pet3",
+            "Canvas/Menu/CharaPanel/Status/Viewport/Content/General/LvUp10Button",
+        };
         foreach (var w in Windows) { hidden.Add("Canvas/Window/" + w); }
         return hidden.ToArray();
     }
