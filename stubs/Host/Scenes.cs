@@ -44,7 +44,11 @@ public static class Scenes
 
     static string[] MainHidden()
     {
-        var hidden = new List<string> { "Canvas/NameInputWindow", "Canvas/Top/DebugButton" };
+        var hidden = new List<string> { "Canvas/NameInputWindow", "Canvas/Top/DebugButton", "Canvas/Menu/ShopPanel/Message/Text" };
+        // The exchange shows its Item tab first; the other tabs wait until they are chosen.
+        foreach (var tab in new[] { "BookContent", "PotionContent", "LoginCoinContent" }) {
+            hidden.Add("Canvas/Menu/ExchangePanel/ItemList/Viewport/Content/" + tab);
+        }
         foreach (var w in Windows) { hidden.Add("Canvas/Window/" + w); }
         return hidden.ToArray();
     }
