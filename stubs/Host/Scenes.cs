@@ -48,8 +48,12 @@ public static class Scenes
             "Canvas/NameInputWindow", "Canvas/Top/DebugButton", "Canvas/Menu/EquipmentPanel", "Canvas/Menu/ExchangePanel",
             "Canvas/Menu/ShopPanel", "Canvas/Menu/GachaPanel", "Canvas/Menu/SubMenuPanel", "Canvas/Menu/CharaPanel/Pet",
             "Canvas/Menu/CharaPanel/Pet/Equipment/Pet2", "Canvas/Menu/CharaPanel/Pet/Equipment/Pet3",
-            "Canvas/Menu/CharaPanel/Status/Viewport/Content/General/LvUp10Button",
+            "Canvas/Menu/CharaPanel/Status/Viewport/Content/General/LvUp10Button", "Canvas/Menu/ShopPanel/Message/Text",
         };
+        // The exchange shows its Item tab first; the other tabs wait until they are chosen.
+        foreach (var tab in new[] { "BookContent", "PotionContent", "LoginCoinContent" }) {
+            hidden.Add("Canvas/Menu/ExchangePanel/ItemList/Viewport/Content/" + tab);
+        }
         foreach (var w in Windows) { hidden.Add("Canvas/Window/" + w); }
         return hidden.ToArray();
     }
