@@ -45,6 +45,7 @@ public class AdsManager
             Transform adfTrans = InvokeCtrl.Ins.Inst(adfRes);
             adfTrans.name = "AdfurikunMovieRewardUtility";
             this.adfurikun = adfTrans.GetComponent<Adfurikun>();
+            this.adfurikun.MovieFinished = () => AfterMovie.Do(AfterMovie.Result.Success);
         }
     }
 
