@@ -1,9 +1,10 @@
 // Stand-in for Unity's WWW and WWWForm (UnityEngine), not the engine's code. Requests run on a
-// shared HttpClient in the background; isDone turns true when finished. The default proxy is used,
-// which on Linux/macOS reads http_proxy / HTTP_PROXY (and no_proxy), so with a proxy set the host
-// name is resolved by the proxy.
+// shared HttpClient in the background; isDone turns true when finished. Requests go through
+// WWW.Proxy when it is set, else through the default proxy, which on Linux/macOS reads http_proxy /
+// HTTP_PROXY (and no_proxy) once per process, so with a proxy set the host name is resolved by the proxy.
 using System;
 using System.Collections.Generic;
+using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Text;
@@ -43,8 +44,18 @@ namespace UnityEngine
 
     public class WWW : IDisposable
     {
-        // UseProxy is on by default and the default proxy honours http_proxy/HTTP_PROXY.
-        private static readonly HttpClient client = new HttpClient(new HttpClientHandler { UseProxy = true })
+        /// <summary>The proxy every request goes through from now on (tests point it at a server they start);
+        /// null: the default proxy, from http_proxy.</summary>
+        public static Uri Proxy;
+
+        private sealed class SettableProxy : IWebProxy
+        {
+            public ICredentials Credentials { get; set; }
+            public Uri GetProxy(Uri destination) { return Proxy ?? HttpClient.DefaultProxy.GetProxy(destination); }
+            public bool IsBypassed(Uri host) { return Proxy == null && HttpClient.DefaultProxy.IsBypassed(host); }
+        }
+
+        private static readonly HttpClient client = new HttpClient(new HttpClientHandler { UseProxy = true, Proxy = new SettableProxy() })
         {
             Timeout = TimeSpan.FromSeconds(10)
         };
