@@ -120,7 +120,7 @@ public class RankingWindow : Window{
         var myData = data[1].Split(',');
         // Throws on a malformed own entry before any row is built, leaving the loading image
         // visible.
-        int myRank = int.Parse(myData[0]);
+        int myRank = this.nowRank = int.Parse(myData[0]);
         this.message.text = string.Format(Loc.Ins.Get(LocKey.RW_M_RANK), myData[1], myData[0]);
 
         var itemPrb = Resources.Load<GameObject>("Prefabs/RankItem");

@@ -33,7 +33,7 @@ public class Tweet
 		#endregion
 
 		#region ツイート
-		var text = Loc.Ins.Get (LocKey.TWEET_ANDROID);
+		var text = message + "\n" + Loc.Ins.Get (LocKey.TWEET_ANDROID);
 
 		var filePath = Application.persistentDataPath + "/" + fileName;
 
