@@ -17,6 +17,8 @@ public abstract class Play : IDisposable
 
     protected Play()
     {
+        // The game's server is reached through a proxy: a closed local port unless a test starts the server.
+        WWW.Proxy = new Uri("http://127.0.0.1:9");
         Restart();
     }
 
