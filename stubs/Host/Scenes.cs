@@ -45,6 +45,10 @@ public static class Scenes
     static string[] MainHidden()
     {
         var hidden = new List<string> { "Canvas/NameInputWindow", "Canvas/Top/DebugButton" };
+        // The equipment panel opens on its weapon list (EquipmentViewer's panelType starts at Weapon).
+        foreach (var c in new[] { "ArmorContent", "ShieldContent", "AccesoryContent" }) {
+            hidden.Add("Canvas/Menu/EquipmentPanel/ItemList/Viewport/Content/" + c);
+        }
         foreach (var w in Windows) { hidden.Add("Canvas/Window/" + w); }
         return hidden.ToArray();
     }
