@@ -54,6 +54,10 @@ public static class Scenes
         foreach (var tab in new[] { "BookContent", "PotionContent", "LoginCoinContent" }) {
             hidden.Add("Canvas/Menu/ExchangePanel/ItemList/Viewport/Content/" + tab);
         }
+        // The equipment panel opens on its weapon list (EquipmentViewer's panelType starts at Weapon).
+        foreach (var c in new[] { "ArmorContent", "ShieldContent", "AccesoryContent" }) {
+            hidden.Add("Canvas/Menu/EquipmentPanel/ItemList/Viewport/Content/" + c);
+        }
         foreach (var w in Windows) { hidden.Add("Canvas/Window/" + w); }
         return hidden.ToArray();
     }
