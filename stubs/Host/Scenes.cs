@@ -32,6 +32,7 @@ public static class Scenes
                 Obj("GameViewer", typeof(Gv), typeof(InvokeCtrl), typeof(Communication), typeof(LeaveBonus)),
                 Obj("AppCInitObj", typeof(AppCInit)),
                 Obj("Main Camera", typeof(Camera), typeof(CameraCtrl)),
+                Obj("Canvas/Menu/CharaPanel/Status/Viewport/Content/General/LvUp10Button", typeof(HideButton)),
             }, MainHidden()) },
     };
 
@@ -45,6 +46,9 @@ public static class Scenes
     static string[] MainHidden()
     {
         var hidden = new List<string> { "Canvas/NameInputWindow", "Canvas/Top/DebugButton" };
+        // The pet page and its second and third team slots, shown by CharaViewer and PetViewer.
+        hidden.AddRange(new[] { "Canvas/Menu/CharaPanel/Pet", "Canvas/Menu/CharaPanel/Pet/Viewport/Content/Equipment/Pet2",
+            "Canvas/Menu/CharaPanel/Pet/Viewport/Content/Equipment/Pet3" });
         foreach (var w in Windows) { hidden.Add("Canvas/Window/" + w); }
         return hidden.ToArray();
     }
