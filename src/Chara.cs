@@ -86,8 +86,9 @@ public class Chara : Status {
   public override ObscuredLong Hp { get; protected set; }
   public override long MaxHp { get { return totals[HP]; } }
   // The potions act while set, without an UpdateStatus call, so they are applied on read.
-  public override long Atk { get { return Math.Max(AtkBase, (long)((long)totals[ATK] * (1f + DmgUpPercent))); } }
-  public override long Def { get { return Math.Max(DefBase, (long)((long)totals[DEF] * (1f + DmgCutPercent))); } }
+  // In double: a float holds whole numbers exactly only up to 2^24.
+  public override long Atk { get { return Math.Max(AtkBase, (long)((long)totals[ATK] * (1.0 + DmgUpPercent))); } }
+  public override long Def { get { return Math.Max(DefBase, (long)((long)totals[DEF] * (1.0 + DmgCutPercent))); } }
   public override long Hit { get { return totals[HIT]; } }
   public override long Agi { get { return totals[AGI]; } }
   public override float Ats { get { return ats; } }

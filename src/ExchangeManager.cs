@@ -209,6 +209,8 @@ public class ExchangeManager
 
             // Saves after every trade, so counts persist even if the game closes right after.
             item.SetCount(1);
+            // The books act through their count, so the status is refreshed once the count has risen.
+            CharaManager.Ins.Chara.UpdateStatus();
             Save();
         }
     }

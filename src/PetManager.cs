@@ -196,6 +196,8 @@ public class PetManager
       var p = GetPet(id);
       Cdm.Ins.BraveStone -= p.LvUpBraveStone;
       p.LvUp();
+      CharaManager.Ins.Chara.UpdateStatus();
+      CharaManager.Ins.IsUpdateChara = true;
       SavePetList();
     }
   }
