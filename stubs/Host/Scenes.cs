@@ -32,6 +32,7 @@ public static class Scenes
                 Obj("GameViewer", typeof(Gv), typeof(InvokeCtrl), typeof(Communication), typeof(LeaveBonus)),
                 Obj("AppCInitObj", typeof(AppCInit)),
                 Obj("Main Camera", typeof(Camera), typeof(CameraCtrl)),
+                Obj("Canvas/Menu/CharaPanel/Status/Viewport/Content/General/LvUp10Button", typeof(HideButton)),
             }, MainHidden()) },
     };
 
@@ -47,7 +48,8 @@ public static class Scenes
         var hidden = new List<string> {
             "Canvas/NameInputWindow", "Canvas/Top/DebugButton", "Canvas/Menu/EquipmentPanel", "Canvas/Menu/ExchangePanel",
             "Canvas/Menu/ShopPanel", "Canvas/Menu/GachaPanel", "Canvas/Menu/SubMenuPanel", "Canvas/Menu/CharaPanel/Pet",
-            "Canvas/Menu/CharaPanel/Pet/Equipment/Pet2", "Canvas/Menu/CharaPanel/Pet/Equipment/Pet3",
+            "Canvas/Menu/CharaPanel/Pet/Viewport/Content/Equipment/Pet2",
+            "Canvas/Menu/CharaPanel/Pet/Viewport/Content/Equipment/Pet3",
             "Canvas/Menu/CharaPanel/Status/Viewport/Content/General/LvUp10Button", "Canvas/Menu/ShopPanel/Message/Text",
         };
         // The exchange shows its Item tab first; the other tabs wait until they are chosen.
