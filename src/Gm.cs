@@ -230,7 +230,8 @@ public class Gm {
 
 	// ポップアップ表示
 	public void ShowPopUp() {
-		if (0 < Cdm.Ins.ReincarnationCnt) {
+		// Once the rebirth talk is shown, the milestones below show again.
+		if (0 < Cdm.Ins.ReincarnationCnt && !TalkManager.Ins.IsShowed(16)) {
 			PopUp(16);
 
 		} else if (Cdm.Ins.StageNo == 1 && Cdm.Ins.EnemuCnt == 0) {

@@ -173,9 +173,11 @@ public class Gv : MonoBehaviour
         PotionDmgCutTimeText = PotionDmgCutTime.GetComponent<Text>();
         PotionDmgCutBtn.onClick.AddListener(() =>
         {
+            // A second tap before the button is refreshed must not add the effect again.
+            if (Gm.Ins.IsGuardCoolTime) return;
             AudioCtrl.Ins.Play(AudioCtrl.Sound.HpHeal);
             Gm.Ins.DmgCut(); // 被ダメを軽減
-            UpdateDmgCutTime();
+            UpdateDmgCutTime(ExchangeManager.Ins.GetItem(308).Val);
         });
 
         // 与ダメ増加アイテム
@@ -184,19 +186,20 @@ public class Gv : MonoBehaviour
         PotionDmgUpTimeText = PotionDmgUpTime.GetComponent<Text>();
         PotionDmgUpBtn.onClick.AddListener(() =>
         {
+            if (Gm.Ins.IsDmgUpCoolTime) return;
             AudioCtrl.Ins.Play(AudioCtrl.Sound.HpHeal);
             Gm.Ins.DmgUp(); // 与ダメを増加
-            UpdateDmgUpTime();
+            UpdateDmgUpTime(ExchangeManager.Ins.GetItem(305).Val);
         });
-        // When a potion is already active at scene start, the full effect and duration are applied
-        // again from now.
+        // When a potion is already active at scene start, its effect is applied again for the
+        // time it has left.
         if (Gm.Ins.IsDmgUpUsingTime)
         {
-            UpdateDmgUpTime();
+            UpdateDmgUpTime(Gm.Ins.DmgUpUsingTime);
         }
         if (Gm.Ins.IsGuardUsingTime)
         {
-            UpdateDmgCutTime();
+            UpdateDmgCutTime(Gm.Ins.GuardUsingTime);
         }
 
         // 移動系(ランキング)
@@ -717,10 +720,11 @@ public class Gv : MonoBehaviour
         ViewCtrl.ToAlpha(screenImg, 1f, 1f);
         yield return new WaitForSeconds(1f);
 
-        Gm.Ins.ShowPopUp();
-
         // 再開
         Gm.Ins.SetType(Gm.Types.StartStage);
+
+        // The stage start is requested first, so a pop-up shown here pauses it until closed.
+        Gm.Ins.ShowPopUp();
     }
 
     /// <summary>
@@ -778,7 +782,7 @@ public class Gv : MonoBehaviour
     /// <summary>
     /// ｶｯﾄ量更新
     /// </summary>
-    private void UpdateDmgCutTime()
+    private void UpdateDmgCutTime(float time)
     {
         PotionDmgCutTimeText.color = ColorCtrl.Get(ColorCtrl.Color.Red);
         // The same captured val is added now and subtracted when the timer fires. This keeps the
@@ -790,22 +794,22 @@ public class Gv : MonoBehaviour
         {
             PotionDmgCutTimeText.color = ColorCtrl.Get(ColorCtrl.Color.White);
             CharaManager.Ins.SetDamageCut(-val);
-        }, (float)ExchangeManager.Ins.GetItem(308).Val);
+        }, time);
     }
 
     /// <summary>
     /// 増加量更新
     /// </summary>
-    private void UpdateDmgUpTime()
+    private void UpdateDmgUpTime(float time)
     {
         PotionDmgUpTimeText.color = ColorCtrl.Get(ColorCtrl.Color.Red);
-        // Same add and revert pairing as the damage cut, with the duration taken from item 305.
+        // Same add and revert pairing as the damage cut.
         float val = ExchangeManager.Ins.GetItem(303).Val / 100f + (float)CharaManager.Ins.Chara.Dpov;
         CharaManager.Ins.SetDamageUp(val); // 与ダメ増加
         InvokeCtrl.Ins.Do(() =>
         {
             PotionDmgUpTimeText.color = ColorCtrl.Get(ColorCtrl.Color.White);
             CharaManager.Ins.SetDamageUp(-val);
-        }, (float)ExchangeManager.Ins.GetItem(305).Val);
+        }, time);
     }
 }
