@@ -32,6 +32,8 @@ public class EquipmentManager {
       eqList.Add(new Equipment(1, 1100, false, 1, new int[5]));
       eqList.Add(new Equipment(2, 3101, false, 1, new int[5]));
       eqList.Add(new Equipment(3, 5102, false, 1, new int[5]));
+      // Saved at once, or their random values are rolled again on the next start.
+      Save();
     }
   }
 
