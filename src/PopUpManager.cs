@@ -39,9 +39,9 @@ public class PopUpManager
         Transform window = InvokeCtrl.Ins.Inst(res);
         Transform background = window.Find("Background");
 
-        // Only the most recent window's TalkCtrl is kept in tc. Each button closure reads tc when
-        // clicked.
+        // Only the most recent window's TalkCtrl is kept in tc; each button steps its own window's.
         tc = background.Find("TalkSet").GetComponent<TalkCtrl>();
+        var talkCtrl = tc;
         tc.Init(talkList);
         // The volume is stored as a string, so it is parsed here.
         tc.SetVol(float.Parse(AudioCtrl.Ins.GetVolume(AudioCtrl.Type.Se)));
@@ -50,7 +50,7 @@ public class PopUpManager
             AudioCtrl.Ins.Play(AudioCtrl.Sound.Button);
             // When there are no lines left, the window is destroyed and the callback runs
             // afterwards.
-            if (!tc.Next())
+            if (!talkCtrl.Next())
             {
                 InvokeCtrl.Ins.Dest(window.gameObject, 0);
                 if (action != null) action();
