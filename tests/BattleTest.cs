@@ -14,7 +14,7 @@ public class BattleTest : Play
     const string Top = "Canvas/Top/";
 
     /// <summary>Steps the top-most talk pop-up until none comes for three seconds; returns what each line had typed.</summary>
-    static List<string> Talk()
+    static List<string> StepTalks()
     {
         var lines = new List<string>();
         while (Game.RunUntil(() => Game.Find(PopUp + "Button") != null, 3)) {
@@ -63,7 +63,7 @@ public class BattleTest : Play
         Cdm.Ins.StageNo = 1000;
         Cdm.Ins.EnemuCnt = 5;
         StartMain();
-        Assert.True(LinesOf(TalkDefine.TALK_1000BOSS_DIED, Talk()) > 0);
+        Assert.True(LinesOf(TalkDefine.TALK_1000BOSS_DIED, StepTalks()) > 0);
         StartTo("Prologue");
         Assert.Equal("エピローグ", Game.Text("Canvas/Curtain/Text"));
         Click("Canvas/Button");
@@ -82,10 +82,10 @@ public class BattleTest : Play
     public void Job4_FirstStageTalkStepsLineByLineAndShowsOnce()
     {
         StartMain();
-        Assert.Equal(TalkDefine.Ins.Get(TalkDefine.TALK_FIRST).Count, LinesOf(TalkDefine.TALK_FIRST, Talk()));
+        Assert.Equal(TalkDefine.Ins.Get(TalkDefine.TALK_FIRST).Count, LinesOf(TalkDefine.TALK_FIRST, StepTalks()));
         Restart();
         StartTo("Main");
-        Assert.Equal(0, LinesOf(TalkDefine.TALK_FIRST, Talk()));
+        Assert.Equal(0, LinesOf(TalkDefine.TALK_FIRST, StepTalks()));
     }
 
     [Fact]
@@ -101,7 +101,7 @@ public class BattleTest : Play
         Game.Run(0.3f);
         Assert.Equal("55 / 100", Game.Text(Top + "Hp"));
 
-        Talk();
+        StepTalks();
         bool hitShown = false;
         Assert.True(Game.RunUntil(() => {
             hitShown |= Game.Find(Top + "DamageEnemy(Clone)") != null;
@@ -143,7 +143,7 @@ public class BattleTest : Play
         StrongHero();
         Restart();
         StartTo("Main");
-        Assert.True(LinesOf(TalkDefine.TALK_SUBBOSS, Talk()) > 0);
+        Assert.True(LinesOf(TalkDefine.TALK_SUBBOSS, StepTalks()) > 0);
         Shown(Top + "PotionDmgCut/Image");
         Shown(Top + "PotionDmg/Image", false);
 
@@ -245,7 +245,10 @@ public class BattleTest : Play
         Cdm.Ins.StageNo = 20;
         Cdm.Ins.EnemuCnt = 5;
         StartMain();
-        Assert.True(LinesOf(TalkDefine.TALK_20BOSS_DIED, Talk()) > 0);
+        // A one-line pop-up (as an ad reward shows) opens over the talk; the talk still steps through every line.
+        Assert.True(Game.RunUntil(() => Game.Text(PopUp + "TalkSet/Msg/Text").StartsWith("ふぉ"), 3));
+        PopUpManager.Ins.Show(new List<Talk> { new Talk(Talk.Type.King, "ダイヤを3こゲットじゃ！") });
+        Assert.Equal(TalkDefine.Ins.Get(TalkDefine.TALK_20BOSS_DIED).Count, LinesOf(TalkDefine.TALK_20BOSS_DIED, StepTalks()));
         Assert.Single(PetManager.Ins.PetList);
         Assert.Equal(PetManager.Ins.PetList[0].Name, Game.Text("Canvas/GetWindow(Clone)/Background/Name"));
 
@@ -256,7 +259,7 @@ public class BattleTest : Play
             Cdm.Ins.EnemuCnt = 5;
             Restart();
             StartTo("Main");
-            Assert.True(LinesOf(i == 0 ? TalkDefine.TALK_REINCARNATION : TalkDefine.TALK_50BOSS_DIED, Talk()) > 0);
+            Assert.True(LinesOf(i == 0 ? TalkDefine.TALK_REINCARNATION : TalkDefine.TALK_50BOSS_DIED, StepTalks()) > 0);
         }
         Assert.Equal(30L, (long)Cdm.Ins.Diamond);
     }
@@ -267,14 +270,14 @@ public class BattleTest : Play
         ShowedTalks(0, 1, 2, 3, 4);
         Cdm.Ins.StageNo = 101;
         StartMain();
-        Talk();
+        StepTalks();
         Click("Canvas/Menu/CharaPanel/Status/Viewport/Content/ButtonList/ReincarnationButton");
         Click("Canvas/Window/ReincarnationWindow/Background/Ok/NomalButton");
         Assert.True(Game.RunUntil(() => Game.Find(PopUp + "Button") != null, 5));
         long killed = Cdm.Ins.AllEnemyCnt;
         Game.Run(8);
         Assert.Equal(killed, (long)Cdm.Ins.AllEnemyCnt);
-        Assert.True(LinesOf(TalkDefine.TALK_REINCARNATION, Talk()) > 0);
+        Assert.True(LinesOf(TalkDefine.TALK_REINCARNATION, StepTalks()) > 0);
         Assert.True(Game.RunUntil(() => Cdm.Ins.AllEnemyCnt > killed, 10));
         Assert.Equal("1", Game.Text(Top + "StageNo"));
     }
@@ -366,7 +369,7 @@ public class BattleTest : Play
         Cdm.Ins.StageNo = 20;
         StrongHero();
         StartMain();
-        Assert.True(LinesOf(TalkDefine.TALK_20BOSS, Talk()) > 0);
+        Assert.True(LinesOf(TalkDefine.TALK_20BOSS, StepTalks()) > 0);
         long atk = CharaManager.Ins.Chara.Atk;
         // A quick second tap, before the button is refreshed, adds nothing.
         Assert.Null(Game.Click(Top + "PotionDmg/Image"));
