@@ -541,6 +541,10 @@ public class Gm {
 		TimeManager.Ins.DestroyIns();
 		BatchDismantleWindow.Ins.DestroyIns();
 		MareiWindow.Ins.DestroyIns();
+		ShopViewer.Ins.DestroyIns();
+		HelpWindow.Ins.DestroyIns();
+		SynthesisWindow.Ins.DestroyIns();
+		DebugWindow.Ins.DestroyIns();
 		EffectCtrl.Ins.DestroyIns();
 		Loc.Ins.DestroyIns();
 	}
