@@ -63,6 +63,10 @@ public class BattleTest : Play
         Cdm.Ins.StageNo = 1000;
         Cdm.Ins.EnemuCnt = 5;
         StartMain();
+        Click("Canvas/Menu/ButtonList/ShopButton");
+        Click("Canvas/Menu/ButtonList/SubMenuButton");
+        Game.Run(0.5f);
+        Click("Canvas/Menu/SubMenuPanel/HelpButton");
         Assert.True(LinesOf(TalkDefine.TALK_1000BOSS_DIED, StepTalks()) > 0);
         StartTo("Prologue");
         Assert.Equal("エピローグ", Game.Text("Canvas/Curtain/Text"));
@@ -76,6 +80,13 @@ public class BattleTest : Play
         StartTo("Main");
         Assert.True(Game.RunUntil(() => Game.Text(Top + "StageNo") == "1001", 3));
         Assert.False(TemporaryData.IsEpilogue);
+        // The menus opened before work in the new Main scene.
+        Click("Canvas/Menu/ButtonList/ShopButton");
+        Click("Canvas/Menu/ShopPanel/ButtonList/Viewport/Content/FreeButton");
+        Click("Canvas/Menu/ButtonList/SubMenuButton");
+        Game.Run(0.5f);
+        Click("Canvas/Menu/SubMenuPanel/HelpButton");
+        Shown("Canvas/Window/HelpWindow");
     }
 
     [Fact]
