@@ -230,7 +230,8 @@ public class Gm {
 
 	// ポップアップ表示
 	public void ShowPopUp() {
-		if (0 < Cdm.Ins.ReincarnationCnt) {
+		// Once the rebirth talk is shown, the milestones below show again.
+		if (0 < Cdm.Ins.ReincarnationCnt && !TalkManager.Ins.IsShowed(16)) {
 			PopUp(16);
 
 		} else if (Cdm.Ins.StageNo == 1 && Cdm.Ins.EnemuCnt == 0) {
@@ -540,6 +541,10 @@ public class Gm {
 		TimeManager.Ins.DestroyIns();
 		BatchDismantleWindow.Ins.DestroyIns();
 		MareiWindow.Ins.DestroyIns();
+		ShopViewer.Ins.DestroyIns();
+		HelpWindow.Ins.DestroyIns();
+		SynthesisWindow.Ins.DestroyIns();
+		DebugWindow.Ins.DestroyIns();
 		EffectCtrl.Ins.DestroyIns();
 		Loc.Ins.DestroyIns();
 	}

@@ -717,10 +717,11 @@ public class Gv : MonoBehaviour
         ViewCtrl.ToAlpha(screenImg, 1f, 1f);
         yield return new WaitForSeconds(1f);
 
-        Gm.Ins.ShowPopUp();
-
         // 再開
         Gm.Ins.SetType(Gm.Types.StartStage);
+
+        // The stage start is requested first, so a pop-up shown here pauses it until closed.
+        Gm.Ins.ShowPopUp();
     }
 
     /// <summary>
