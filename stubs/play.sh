@@ -4,7 +4,7 @@
 # standard input (see README). Saves go to $UNITY_DATA_PATH, by default ~/.local/share/IdleRpg.
 set -euo pipefail
 cd "$(dirname "$0")/.."
-dotnet build IdleRpg.slnx -v q -nologo -clp:NoSummary >&2
+build=$(dotnet build IdleRpg.slnx -v q -nologo 2>&1) || { echo "$build" >&2; exit 1; }
 version=$(sed -n 's:.*<Version>\(.*\)</Version>.*:\1:p' src/Game.csproj)
 log=$(mktemp)
 dotnet stubs/GameServer/bin/Debug/net10.0/GameServer.dll --port 0 --version "${SERVER_VERSION:-$version}" >"$log" 2>/dev/null &

@@ -57,7 +57,7 @@ public class BattleTest : Play
     // ---- Jobs ----
 
     [Fact]
-    public void Job3_EpilogueAfterTheStage1000BossPopUpThenMain()
+    public void EpilogueAfterTheStage1000BossPopUpThenMain()
     {
         // The stage-1000 boss is down (five enemies) when the stage screen comes.
         Cdm.Ins.StageNo = 1000;
@@ -90,7 +90,7 @@ public class BattleTest : Play
     }
 
     [Fact]
-    public void Job4_FirstStageTalkStepsLineByLineAndShowsOnce()
+    public void FirstStageTalkStepsLineByLineAndShowsOnce()
     {
         StartMain();
         Assert.Equal(TalkDefine.Ins.Get(TalkDefine.TALK_FIRST).Count, LinesOf(TalkDefine.TALK_FIRST, StepTalks()));
@@ -100,7 +100,7 @@ public class BattleTest : Play
     }
 
     [Fact]
-    public void Job6_StageLoopFightsFiveEnemiesForGoldThenTheNextStageAndRegeneratesHp()
+    public void StageLoopFightsFiveEnemiesForGoldThenTheNextStageAndRegeneratesHp()
     {
         StartMain();
         Assert.True(Game.RunUntil(() => Game.Find(PopUp + "Button") != null, 3));
@@ -125,7 +125,7 @@ public class BattleTest : Play
     }
 
     [Fact]
-    public void Job7_BossChestDropsGoldBraveStoneDiamondAndEquipment()
+    public void BossChestDropsGoldBraveStoneDiamondAndEquipment()
     {
         ShowedTalks(0, 3, 4);
         Cdm.Ins.StageNo = 20;
@@ -142,7 +142,7 @@ public class BattleTest : Play
     }
 
     [Fact]
-    public void Job8_GuardPotionFromTheStage10PopUpRaisesDefenceForItsDurationThenCoolsDown()
+    public void GuardPotionFromTheStage10PopUpRaisesDefenceForItsDurationThenCoolsDown()
     {
         StartMain();
         Shown(Top + "PotionHeal/Image");
