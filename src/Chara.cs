@@ -38,16 +38,10 @@ public class Chara : Status {
   public Chara(string saveData) {
     if (string.IsNullOrEmpty(saveData)) {
       Name = string.Empty;
-      Lv = 1;
-      Sp = 0;
-      Str = 0;
-      Vit = 0;
-      Dex = 0;
-      Luk = 0;
       imgId = 0;
       eqIds = new int[] { 1, 2, 3, 0, 0, 0 };
-      UpdateStatus();
-      ResetHp();
+      // Lv 1, no SP or sub stats, full Hp: the same start as a rebirth.
+      Reincarnation();
       return;
     }
 
