@@ -107,9 +107,10 @@ public class ServerTest : Play
     {
         using (var server = new Server(Application.version)) {
             // the first player: far on, low level
+            // (named before the start, so the figures sent at start carry the name too)
             Cdm.Ins.StageNo = 300;
+            CharaManager.Ins.SetName("さきのひと");
             StartMain();
-            CharaManager.Ins.Chara.SetName("さきのひと");
             Click("Canvas/Top/RankingButton");
             Await(() => Game.Text(Ranking + "Message/Text") != "");
             Assert.Equal(string.Format(Loc.Ins.Get(LocKey.RW_M_RANK), "さきのひと", 1), Game.Text(Ranking + "Message/Text"));
@@ -120,8 +121,8 @@ public class ServerTest : Play
             Cdm.Ins.StageNo = 50;
             Cdm.Ins.Gold = 100000;
             CharaManager.Ins.LvUp(10);
+            CharaManager.Ins.SetName("ゆうしゃ");
             StartMain();
-            CharaManager.Ins.Chara.SetName("ゆうしゃ");
             Click("Canvas/Menu/ButtonList/SubMenuButton");
             Game.Run(0.3f);
             Click("Canvas/Menu/SubMenuPanel/RankingButton");
