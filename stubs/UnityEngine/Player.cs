@@ -33,9 +33,6 @@ namespace UnityEngine
 
         public static IEnumerable<GameObject> RootObjects { get { return Roots.Where(r => r).Select(r => r.gameObject).ToList(); } }
 
-        /// <summary>Every object of the scene, depth first.</summary>
-        public static IEnumerable<Transform> All { get { return Roots.ToList().Where(r => r).SelectMany(r => r.Descendants()); } }
-
         internal static Transform Create(string name, Transform parent)
         {
             var go = new GameObject(name, parent == null);
@@ -58,7 +55,6 @@ namespace UnityEngine
             behaviours.Clear();
             coroutines.Clear();
             destroyQueue.Clear();
-            Time.frameStart = Time.time;
             SceneName = name;
             pendingScene = null;
             if (SceneBuilder != null) { SceneBuilder(name); }
@@ -102,7 +98,6 @@ namespace UnityEngine
         {
             Time.unscaled = deltaTime;
             Time.time += deltaTime * Time.timeScale;
-            Time.frameCount++;
             foreach (var mb in behaviours.ToList()) {
                 if (!mb.started && mb.enabled && Alive(mb)) { mb.started = true; mb.Send("Start"); }
             }

@@ -59,9 +59,7 @@ namespace UnityEngine
     public static class Time
     {
         internal static float unscaled;
-        internal static float frameStart;
         public static float time { get; internal set; }
-        public static int frameCount { get; internal set; }
         public static float timeScale { get; set; } = 1f;
         public static float deltaTime { get { return unscaled * timeScale; } }
     }
@@ -154,8 +152,7 @@ namespace UnityEngine
         float vol = 1f;
         public float volume { get { return vol; } set { vol = Math.Clamp(value, 0f, 1f); } }
         public AudioClip clip { get; set; }
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = clip != null; }
+        public void Play() { }
         public void PlayOneShot(AudioClip clip) { }
     }
 
@@ -221,12 +218,6 @@ namespace UnityEngine
         {
             Directory.CreateDirectory(Application.persistentDataPath);
             File.WriteAllLines(FilePath, Prefs.Select(kv => Escape(kv.Key) + "\t" + Escape(kv.Value)));
-        }
-
-        public static void DeleteAll()
-        {
-            Prefs.Clear();
-            Save();
         }
     }
 
