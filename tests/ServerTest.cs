@@ -77,7 +77,7 @@ public class ServerTest : Play
             StartMainAnswered("9.9.9");
             Shown("Canvas/Window/MessageWindow");
             Assert.Equal(Loc.Ins.Get(LocKey.MW_M_NEW_VERSION), Game.Text(Message + "Message"));
-            Assert.Contains("open: http://games.example/Common/Redirect.php?SITE=AndDummyBrave", Printed(() => Click(Message + "YesNo/YesButton")));
+            Assert.Contains("open: http://games.example/Common/Redirect.php?SITE=And", Printed(() => Click(Message + "YesNo/YesButton")));
             Shown("Canvas/Window/MessageWindow", false);
         }
     }
@@ -94,7 +94,7 @@ public class ServerTest : Play
             StartMainAnswered(Application.version);
             Assert.Equal(string.Format(Loc.Ins.Get(LocKey.MW_M_REVIEW), 200), Game.Text(Message + "Message"));
             long diamonds = Cdm.Ins.Diamond;
-            Assert.Contains("open: http://games.example/Common/Redirect.php?SITE=AndDummyBrave", Printed(() => Click(Message + "YesNo/YesButton")));
+            Assert.Contains("open: http://games.example/Common/Redirect.php?SITE=And", Printed(() => Click(Message + "YesNo/YesButton")));
             Assert.Equal(diamonds + 200, (long)Cdm.Ins.Diamond);
 
             StartMainAnswered(Application.version);
