@@ -58,6 +58,16 @@ public abstract class Play : IDisposable
         Game.Run(0.1f);
     }
 
+    /// <summary>What the game prints (opened addresses, the share sheet) while it does act.</summary>
+    protected static string Printed(Action act)
+    {
+        var old = Console.Out;
+        var output = new StringWriter();
+        Console.SetOut(output);
+        try { act(); } finally { Console.SetOut(old); }
+        return output.ToString();
+    }
+
     protected static void Shown(string path, bool shown = true)
     {
         var go = Game.Find(path);

@@ -48,14 +48,6 @@ public class ServerTest : Play
         Assert.True(condition());
     }
 
-    static string Printed(Action act)
-    {
-        var old = Console.Out;
-        var output = new StringWriter();
-        Console.SetOut(output);
-        try { act(); } finally { Console.SetOut(old); }
-        return output.ToString();
-    }
 
     /// <summary>Starts Main and waits until the version check at start has been answered.</summary>
     void StartMainAnswered(string version)

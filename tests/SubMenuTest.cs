@@ -11,14 +11,6 @@ public class SubMenuTest : Play
     const string Archive = "Canvas/Window/ArchiveWindow/Background/Scroll View/Viewport/Content/ArItem(Clone)";
     const string Code = "Canvas/Window/CodeInputWindow/Background/";
 
-    static string Printed(Action act)
-    {
-        var old = Console.Out;
-        var output = new StringWriter();
-        Console.SetOut(output);
-        try { act(); } finally { Console.SetOut(old); }
-        return output.ToString();
-    }
 
     static void SubMenu(string button)
     {
