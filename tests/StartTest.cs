@@ -35,8 +35,11 @@ public class StartTest : Play
     public void PrologueRefusesAnEmptyNameKeepsATypedOneAndEndsInMain()
     {
         StartTo("Prologue");
-        Game.Run(0.1f);
+        Game.Run(Game.FrameTime);
         Assert.Equal("プロローグ", Game.Text("Canvas/Curtain/Text"));
+        Click("Canvas/Button"); // a tap in the scene's first frame
+        Game.Run(1f);
+        Assert.Equal("せかいは", Game.Text("Canvas/Curtain/Text"));
         StepPrologue();
         Assert.NotEqual("", Game.Text("Canvas/TalkSet/Msg/Text"));
         Shown("Canvas/NameInputWindow");

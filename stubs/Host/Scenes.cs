@@ -22,6 +22,8 @@ public static class Scenes
                 Obj("Main Camera", typeof(Camera), typeof(CameraCtrl)),
             }, "Canvas/Background/Image", "Canvas/Background/CompanyName") },
         { "Prologue", Declare(new[] {
+                Obj("Canvas/Curtain", typeof(Animator), typeof(FadeAnim)),
+                Obj("Canvas/Curtain/Text", typeof(Animator), typeof(FadeAnim)),
                 Obj("PrologueViewer", typeof(AudioSource), typeof(PrologueViewer)),
                 Obj("Main Camera", typeof(Camera), typeof(CameraCtrl)),
             }, "Canvas/NameInputWindow") },
