@@ -171,6 +171,7 @@ public class PetManager
     var i = System.Array.IndexOf(TeamArray, id);
     if (0 <= i) {
       TeamArray[i] = 0;
+      Gm.Ins.Gv.UpdatePetSprite();
       SavePetTeam();
     }
 

@@ -4,6 +4,7 @@ using Xunit;
 public class PetTest : Play
 {
     const string P = "Canvas/Menu/CharaPanel/Pet/Viewport/Content/";
+    const string Beside = "Main/Background/Chara/Pet/Pet1/A";
     const string List = P + "PetList/Viewport/Content/PetItem(Clone)";
     const string Yes = "Canvas/Window/MessageWindow/Background/YesNo/YesButton";
 
@@ -33,7 +34,7 @@ public class PetTest : Play
         Click(List + "/Button");
         Assert.Equal("ホネホネ", Game.Text(P + "Equipment/Pet1/Button/Name"));
         Assert.Equal(atk + 105, Ch.Atk);
-        Assert.Equal("Sprites/En/En14_A", Game.Find("Main/Background/Chara/Pet/Pet1/A").GetComponent<UnityEngine.SpriteRenderer>().sprite.name);
+        Assert.Equal("Sprites/En/En14_A", Game.Find(Beside).GetComponent<UnityEngine.SpriteRenderer>().sprite.name);
 
         Click(P + "Equipment/Pet1/TakeOutButton");
         Assert.Equal("", Game.Text(P + "Equipment/Pet1/Button/Name"));
@@ -79,6 +80,7 @@ public class PetTest : Play
         Game.Run(0.3f);
         Assert.Equal(2, (int)PetManager.Ins.PetList[0].Id);
         Assert.Equal(new[] { 0, 0, 0 }, PetManager.Ins.TeamArray);
+        Assert.NotEqual("Sprites/En/En14_A", Game.Find(Beside).GetComponent<UnityEngine.SpriteRenderer>().sprite?.name);
         Assert.Equal(atk - 105, Ch.Atk);
         Assert.Equal("1/20", Game.Text("Canvas/Menu/CharaPanel/Data/Pet"));
         Assert.Equal("", Game.Text(P + "Detail/Name"));

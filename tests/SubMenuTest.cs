@@ -46,6 +46,20 @@ public class SubMenuTest : Play
     }
 
     [Fact]
+    public void OfflineGoldAlsoComesWhenTheUserReturnsToTheApp()
+    {
+        StartMain();
+        long gold = Cdm.Ins.Gold;
+        Game.Pause(true);
+        UnbiasedTime.Instance.Offset = TimeSpan.FromHours(1);
+        Game.Pause(false);
+        gold = Cdm.Ins.Gold - gold;
+        Assert.InRange(gold, 9 * 30, 11 * 30);
+        Game.Run(0.1f);
+        Assert.Equal(string.Format(Loc.Ins.Get(LocKey.MW_M_GET_LEAVE), NumCvt.Long2String(gold)), Game.Text(Message + "Message"));
+    }
+
+    [Fact]
     public void LoginCoinsComeOnceADayAndOfflineGoldStopsAtSixHours()
     {
         StartMain();

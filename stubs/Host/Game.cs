@@ -54,14 +54,23 @@ public static class Game
         return found == null ? null : found.gameObject;
     }
 
+    /// <summary>The control of type T at path when a finger can reach it; else null, and said tells why.</summary>
+    static T Pressable<T>(string path, string what, out string said) where T : Selectable
+    {
+        var go = Find(path);
+        var control = go == null ? null : go.GetComponents<T>().FirstOrDefault();
+        said = control == null ? "no " + what + " at " + path
+            : !go.activeInHierarchy || !control.enabled || !control.interactable ? path + " cannot be pressed" : null;
+        return said == null ? control : null;
+    }
+
     /// <summary>Presses the button at path; returns why it cannot be pressed, or null when it was.</summary>
     public static string Click(string path)
     {
-        var go = Find(path);
-        var btn = go == null ? null : go.GetComponents<Button>().FirstOrDefault();
-        if (btn == null) { return "no button at " + path; }
-        if (!go.activeInHierarchy || !btn.enabled || !btn.interactable) { return path + " cannot be pressed"; }
-        foreach (var trigger in go.GetComponents<EventTrigger>()) {
+        string said;
+        var btn = Pressable<Button>(path, "button", out said);
+        if (btn == null) { return said; }
+        foreach (var trigger in btn.gameObject.GetComponents<EventTrigger>()) {
             foreach (var e in trigger.triggers.Where(e => e.eventID == EventTriggerType.PointerDown).ToList()) {
                 e.callback.Invoke(new BaseEventData());
             }
@@ -72,26 +81,26 @@ public static class Game
 
     public static string Type(string path, string text)
     {
-        var input = Find(path) == null ? null : Find(path).GetComponents<InputField>().FirstOrDefault();
-        if (input == null) { return "no input field at " + path; }
-        input.text = text;
-        return null;
+        string said;
+        var input = Pressable<InputField>(path, "input field", out said);
+        if (input != null) { input.text = text; }
+        return said;
     }
 
     public static string Slide(string path, float value)
     {
-        var slider = Find(path) == null ? null : Find(path).GetComponents<Slider>().FirstOrDefault();
-        if (slider == null) { return "no slider at " + path; }
-        slider.value = value;
-        return null;
+        string said;
+        var slider = Pressable<Slider>(path, "slider", out said);
+        if (slider != null) { slider.value = value; }
+        return said;
     }
 
     public static string Toggle(string path)
     {
-        var toggle = Find(path) == null ? null : Find(path).GetComponents<UnityEngine.UI.Toggle>().FirstOrDefault();
-        if (toggle == null) { return "no toggle at " + path; }
-        toggle.isOn = !toggle.isOn;
-        return null;
+        string said;
+        var toggle = Pressable<UnityEngine.UI.Toggle>(path, "toggle", out said);
+        if (toggle != null) { toggle.isOn = !toggle.isOn; }
+        return said;
     }
 
     /// <summary>The text shown at path ("" when there is none or it is hidden).</summary>
@@ -102,8 +111,9 @@ public static class Game
         return txt != null && txt.enabled && go.activeInHierarchy ? txt.text : "";
     }
 
-    /// <summary>The screen as text: one line per active Text and per active Button, by path, and one per
-    /// object that the scene hid at its start and that is shown now (windows, the loading background).</summary>
+    /// <summary>The screen as text: one line per active Text, Button, Toggle and Slider, by path, one per active
+    /// copy of a prefab that shows none of these (effects, enemies), and one per object that the scene hid at
+    /// its start and that is shown now (windows, marks, the loading background).</summary>
     public static List<string> Screen()
     {
         var lines = new List<string>();
@@ -118,17 +128,32 @@ public static class Game
     static void Collect(Transform tr, string path, List<string> lines)
     {
         if (!tr.gameObject.activeSelf) { return; }
+        int at = lines.Count;
         foreach (var txt in tr.gameObject.GetComponents<Text>()) {
             if (txt.enabled) { lines.Add(path + ": " + txt.text.Replace("\n", "\\n")); }
         }
         foreach (var btn in tr.gameObject.GetComponents<Button>()) {
             lines.Add(path + (btn.enabled && btn.interactable ? " [button]" : " [button: cannot be pressed]"));
         }
+        foreach (var toggle in tr.gameObject.GetComponents<UnityEngine.UI.Toggle>()) {
+            lines.Add(path + " [toggle: " + (toggle.isOn ? "on" : "off") + "]");
+        }
+        foreach (var slider in tr.gameObject.GetComponents<Slider>()) {
+            lines.Add(path + " [slider: " + slider.value.ToString(System.Globalization.CultureInfo.InvariantCulture) + "]");
+        }
         var children = tr.Cast<Transform>().ToList();
         foreach (var c in children) {
             var same = children.Where(o => o.name == c.name).ToList();
             Collect(c, path + "/" + c.name + (same.Count > 1 ? "[" + same.IndexOf(c) + "]" : ""), lines);
         }
+        if (lines.Count == at && tr.name.EndsWith("(Clone)")) { lines.Add(path + " (shown)"); }
+    }
+
+    /// <summary>The user leaves the app without quitting (true) or comes back to it (false): the behaviours
+    /// hear OnApplicationPause.</summary>
+    public static void Pause(bool paused)
+    {
+        Player.SendToAll("OnApplicationPause", paused);
     }
 
     /// <summary>What the user does when leaving: the behaviours hear OnApplicationQuit.</summary>

@@ -11,7 +11,7 @@ using UnityEngine;
 
 public static class Program
 {
-    const string Help = "commands: click PATH | type PATH TEXT | slide PATH VALUE | toggle PATH | key Escape | wait SECONDS | show | quit";
+    const string Help = "commands: click PATH | type PATH TEXT | slide PATH VALUE | toggle PATH | key Escape | pause | resume | wait SECONDS | show | quit";
 
     /// <summary>Standard input as the game sees it: lines read in the background, handed out in order.</summary>
     sealed class LineQueue : TextReader
@@ -82,6 +82,8 @@ public static class Program
                     KeyCode key;
                     if (Enum.TryParse(rest, out key)) { Input.Release(key); } else { said = "unknown key " + rest; }
                     break;
+                case "pause": Game.Pause(true); break;
+                case "resume": Game.Pause(false); break;
                 case "wait":
                     double seconds;
                     if (double.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) { waitUntil = clock.Elapsed.TotalSeconds + seconds; } else { said = "wait SECONDS"; }

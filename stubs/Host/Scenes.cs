@@ -53,7 +53,15 @@ public static class Scenes
             "Canvas/Menu/CharaPanel/Pet/Viewport/Content/Equipment/Pet2",
             "Canvas/Menu/CharaPanel/Pet/Viewport/Content/Equipment/Pet3",
             "Canvas/Menu/CharaPanel/Status/Viewport/Content/General/LvUp10Button", "Canvas/Menu/ShopPanel/Message/Text",
+            // Marks and messages whose picture or text lives in the scene; the scripts switch them on and off.
+            "Canvas/Menu/GachaPanel/ErrorMessage", "Canvas/Window/ReincarnationWindow/Background/Ng",
+            "Canvas/Menu/CharaPanel/Pet/Viewport/Content/Detail/LvMaxImage", "Canvas/Top/ArchiveButton/NewIcon",
+            "Canvas/Menu/ButtonList/ShopButton/NewIcon",
         };
+        foreach (var w in new[] { "SynthesisWindow", "FusionWindow" }) {
+            hidden.Add("Canvas/Window/" + w + "/Background/Msg");
+            hidden.Add("Canvas/Window/" + w + "/Background/Msg2");
+        }
         // The exchange shows its Item tab first; the other tabs wait until they are chosen.
         foreach (var tab in new[] { "BookContent", "PotionContent", "LoginCoinContent" }) {
             hidden.Add("Canvas/Menu/ExchangePanel/ItemList/Viewport/Content/" + tab);

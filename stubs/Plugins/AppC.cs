@@ -1,14 +1,22 @@
 // Stand-in for the AppC store SDK (not the SDK itself), a billing stand-in that answers unpaid: the store
 // view opens empty, item counts start at 0 and nothing is ever bought; only a caller's own Add/Set changes a count.
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 
 public static class AppC
 {
-    static readonly string inquiryKey = System.Guid.NewGuid().ToString("N").Substring(0, 12);
-
-    /// <summary>The key that identifies this user to support.</summary>
-    public static string GetInquiryKey() { return inquiryKey; }
+    /// <summary>The key that identifies this installed app to support: made at the first call, then kept in
+    /// the save folder.</summary>
+    public static string GetInquiryKey()
+    {
+        var file = Path.Combine(Application.persistentDataPath, "AppCInquiryKey.txt");
+        if (!File.Exists(file)) {
+            Directory.CreateDirectory(Application.persistentDataPath);
+            File.WriteAllText(file, System.Guid.NewGuid().ToString("N").Substring(0, 12));
+        }
+        return File.ReadAllText(file);
+    }
 
     public static class ItemStore
     {
