@@ -44,11 +44,12 @@ public static class Program
         string scene = null;
         var clock = Stopwatch.StartNew();
         double next = 0, waitUntil = 0;
+        bool paused = false; // a paused app runs no frames until it is resumed
         while (true) {
             double now = clock.Elapsed.TotalSeconds;
             if (now < next) { Thread.Sleep(TimeSpan.FromSeconds(next - now)); }
             next += Game.FrameTime;
-            Player.Frame(Game.FrameTime);
+            if (!paused) { Player.Frame(Game.FrameTime); }
             if (Player.SceneName != scene) {
                 scene = Player.SceneName;
                 Console.WriteLine("== scene " + scene);
@@ -82,8 +83,8 @@ public static class Program
                     KeyCode key;
                     if (Enum.TryParse(rest, out key)) { Input.Release(key); } else { said = "unknown key " + rest; }
                     break;
-                case "pause": Game.Pause(true); break;
-                case "resume": Game.Pause(false); break;
+                case "pause": Game.Pause(paused = true); break;
+                case "resume": Game.Pause(paused = false); break;
                 case "wait":
                     double seconds;
                     if (double.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) { waitUntil = clock.Elapsed.TotalSeconds + seconds; } else { said = "wait SECONDS"; }
