@@ -112,7 +112,7 @@ public static class Game
     }
 
     /// <summary>The screen as text: one line per active Text, Button, Toggle and Slider, by path, one per active
-    /// copy of a prefab that shows none of these (effects, enemies), and one per object that the scene hid at
+    /// copy of a prefab that shows none of these (effects such as a miss), and one per object that the scene hid at
     /// its start and that is shown now (windows, marks, the loading background).</summary>
     public static List<string> Screen()
     {
