@@ -303,13 +303,15 @@ public class CharaViewer {
         weaponName.text = weapon.Name;
         weaponImage.sprite = weapon.Image;
         // Rate 8 or more turns on the name animation, and rate 10 also fires the rainbow trigger.
-        // Nothing here turns the animation off for lower rates.
+        // A lower rate turns it off again.
         if (8 <= weapon.Rate) {
             // 強化＆レインボー
             weaponName.transform.GetComponent<Animator>().enabled = true;
             if (weapon.Rate == 10) {
                 weaponName.transform.GetComponent<Animator>().SetTrigger("Rainbow");
             }
+        } else {
+            weaponName.transform.GetComponent<Animator>().enabled = false;
         }
         Equipment armor = EquipmentManager.Ins.GetEq(ids[1]);
         armorName.text = armor.Name;
@@ -319,6 +321,8 @@ public class CharaViewer {
             if (armor.Rate == 10) {
                 armorName.transform.GetComponent<Animator>().SetTrigger("Rainbow");
             }
+        } else {
+            armorName.transform.GetComponent<Animator>().enabled = false;
         }
         Equipment shield = EquipmentManager.Ins.GetEq(ids[2]);
         shieldName.text = shield.Name;
@@ -328,6 +332,8 @@ public class CharaViewer {
             if (shield.Rate == 10) {
                 shieldName.transform.GetComponent<Animator>().SetTrigger("Rainbow");
             }
+        } else {
+            shieldName.transform.GetComponent<Animator>().enabled = false;
         }
         Equipment acce0 = EquipmentManager.Ins.GetEq(ids[3]);
         acce0Name.text = acce0.Name;
@@ -337,6 +343,8 @@ public class CharaViewer {
             if (acce0.Rate == 10) {
                 acce0Name.transform.GetComponent<Animator>().SetTrigger("Rainbow");
             }
+        } else {
+            acce0Name.transform.GetComponent<Animator>().enabled = false;
         }
         Equipment acce1 = EquipmentManager.Ins.GetEq(ids[4]);
         acce1Name.text = acce1.Name;
@@ -346,6 +354,8 @@ public class CharaViewer {
             if (acce1.Rate == 10) {
                 acce1Name.transform.GetComponent<Animator>().SetTrigger("Rainbow");
             }
+        } else {
+            acce1Name.transform.GetComponent<Animator>().enabled = false;
         }
         Equipment acce2 = EquipmentManager.Ins.GetEq(ids[5]);
         acce2Name.text = acce2.Name;
@@ -355,6 +365,8 @@ public class CharaViewer {
             if (acce2.Rate == 10) {
                 acce2Name.transform.GetComponent<Animator>().SetTrigger("Rainbow");
             }
+        } else {
+            acce2Name.transform.GetComponent<Animator>().enabled = false;
         }
         // Only the visible page is refreshed. The pet page is redrawn when the status panel is
         // hidden.

@@ -19,8 +19,9 @@ public class EquipmentManager {
     eqList = new List<Equipment>();
     // Placeholder returned for id 0, so callers can read an empty slot without a null check.
     none = new Equipment(0, 0, false, 0, new int[5]);
-    var rawData = SaveDataCtrl.GetString(SAVE_EQ, string.Empty);
-    if (rawData != string.Empty) {
+    // A save that holds no items is an empty string, which differs from no save at all (null).
+    var rawData = SaveDataCtrl.GetString(SAVE_EQ, null);
+    if (rawData != null) {
       var rawEqDatas = rawData.Split(SD);
       // Save always ends each record with the separator, so the last split element is empty and is
       // skipped.

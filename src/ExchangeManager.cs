@@ -110,8 +110,7 @@ public class ExchangeManager
                 case ExchangeDefine.LC2EGG:
                 case ExchangeDefine.WS2EGG:
                     {
-                        // When the pet list is full, only a message is shown. The code below still
-                        // takes payment and raises the count.
+                        // When the pet list is full, only a message is shown, and nothing is paid.
                         if (PetManager.Ins.CanCreate())
                         {
                             GetWindow.Show(PetManager.Ins.Create(PetManager.CreateTypes.Nomal));
@@ -119,6 +118,7 @@ public class ExchangeManager
                         else
                         {
                             MessageWindow.Ins.ShowOkWindow(Loc.Ins.Get(LocKey.MW_T_CONFIRM), Loc.Ins.Get(LocKey.MW_M_PET_FULL));
+                            return;
                         }
                         break;
                     }
@@ -131,6 +131,7 @@ public class ExchangeManager
                         else
                         {
                             MessageWindow.Ins.ShowOkWindow(Loc.Ins.Get(LocKey.MW_T_CONFIRM), Loc.Ins.Get(LocKey.MW_M_PET_FULL));
+                            return;
                         }
                         break;
                     }

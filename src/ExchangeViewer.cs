@@ -71,8 +71,8 @@ public class ExchangeViewer
                 ExchangeManager.Ins.Exchange(id);
                 UpdateContent();
             });
-            // This placeholder transform is kept only when the type matches no tab.
-            var target = new GameObject().transform;
+            // A type that matches no tab leaves the row at the scene's root.
+            Transform target = null;
             if (item.Type == ExchangeItem.Types.Item)
             {
                 target = itemContent;

@@ -111,9 +111,8 @@ public class MessageWindow : Window
     private void OnClick(System.Action action)
     {
         AudioCtrl.Ins.Play(AudioCtrl.Sound.Button);
-        // The window closes after the callback runs, so a callback that opens this dialog again is
-        // then hidden.
-        if (action != null) action();
+        // The window closes before the callback runs, so a callback may open this dialog again.
         this.SwitchWindow(false);
+        if (action != null) action();
     }
 }

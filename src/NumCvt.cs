@@ -10,8 +10,8 @@ public class NumCvt {
 		"" , "a" , "b" , "c" , "d" , "e" , "f" , "g" , "h" , "i" , "j" , "k" , "l" , "m" , "n" , "o" , "p" , "q" , "r" , "s" , "t" , "u" , "v" , "w" , "x" , "y" , "z"
 	};
 	/// <summary>
-	/// Keeps three significant digits and adds a letter per thousand: 12345 becomes "12.3a" and
-	/// 1234567 becomes "1.23b".
+	/// Keeps one decimal and adds a letter per thousand: 12345 becomes "12.3a" and 1234567
+	/// becomes "1.2b".
 	/// </summary>
 	public static string Long2String ( long l ){
 

@@ -68,16 +68,13 @@ public class PetBaseDefine
 
     petBaseList.Add(new PetBase(7, 4, "ソーダ", 200, PetBase.ValTypes.HP));
     petBaseList.Add(new PetBase(8, 4, "オニギリ", 200, PetBase.ValTypes.HP));
-    // Several ids appear twice with different rarities (15, 25, 35, 55). Get returns the first in
-    // list order, so a pet with such an id always reads the earlier entry, while GetBaseIds can
-    // still draw it at the later rarity.
-    petBaseList.Add(new PetBase(15, 4, "トグロ", 200, PetBase.ValTypes.ATK));
+    petBaseList.Add(new PetBase(17, 4, "トグロ", 200, PetBase.ValTypes.ATK));
     petBaseList.Add(new PetBase(16, 4, "カロン", 200, PetBase.ValTypes.ATK));
-    petBaseList.Add(new PetBase(25, 4, "ソリッド", 80, PetBase.ValTypes.HIT));
+    petBaseList.Add(new PetBase(27, 4, "ソリッド", 80, PetBase.ValTypes.HIT));
     petBaseList.Add(new PetBase(26, 4, "カイドウ", 80, PetBase.ValTypes.HIT));
-    petBaseList.Add(new PetBase(35, 4, "アシダカ", 80, PetBase.ValTypes.AGI));
+    petBaseList.Add(new PetBase(37, 4, "アシダカ", 80, PetBase.ValTypes.AGI));
     petBaseList.Add(new PetBase(36, 4, "アダンソン", 80, PetBase.ValTypes.AGI));
-    petBaseList.Add(new PetBase(55, 4, "カンケル", 200, PetBase.ValTypes.DEF));
+    petBaseList.Add(new PetBase(57, 4, "カンケル", 200, PetBase.ValTypes.DEF));
     petBaseList.Add(new PetBase(56, 4, "シエ", 200, PetBase.ValTypes.DEF));
     petBaseList.Add(new PetBase(44, 4, "ラオペ", 4, PetBase.ValTypes.CC));
     petBaseList.Add(new PetBase(45, 4, "オルーガ", 4, PetBase.ValTypes.CC));

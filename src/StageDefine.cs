@@ -1016,7 +1016,7 @@ public class StageDefine
 
         for (int i = 2751; i <= 2770; i++)
         {
-            sList.Add(new Stage(lv++, (long)(i * 300.6f), new Enemy(26800 * i, (long)(i * 1760.0f), (long)(i * 150.7f), 707500, 722000, 0.5f, 206000, 50, 707500)));
+            sList.Add(new Stage(lv++, (long)(i * 300.6f), new Enemy(29800 * i, (long)(i * 1760.0f), (long)(i * 150.7f), 707500, 722000, 0.5f, 206000, 50, 707500)));
         }
 
         for (int i = 2771; i <= 2800; i++)
@@ -1150,13 +1150,12 @@ public class StageDefine
                     // they are multiplied by.
                     for (int iiii = 0; iiii < 10; iiii++)
                     {
-                        // C# evaluates arguments left to right. The first argument gets lv before
-                        // the increment, and every later lv gets the value after it. So stage 3001
-                        // has its reward and enemy values scaled by 3002. For that stage: reward
-                        // is about 3002 * 400.075, roughly 1,201,025. The first enemy value is
-                        // 3002 * 52300 = 157,004,600. The third is 3002 * 211 = 633,422.
-                        sList.Add(new Stage(lv++, (long)(lv * multiplier), new Enemy(lv * enemyHp, lv * enemyAtk, lv * enemyDef,
+                        // The reward and enemy values are scaled by the stage's own number. For
+                        // stage 3001: reward is about 3001 * 400.075, roughly 1,200,625. The first
+                        // enemy value is 3001 * 52300 = 156,952,300. The third is 3001 * 211 = 633,211.
+                        sList.Add(new Stage(lv, (long)(lv * multiplier), new Enemy(lv * enemyHp, lv * enemyAtk, lv * enemyDef,
                             enemyReward, enemyReward, 0.4f, enemyChest, 70, enemyReward)));
+                        lv++;
                     }
                 }
             }
@@ -1198,11 +1197,11 @@ public class StageDefine
 
                     for (int iiii = 0; iiii < 10; iiii++)
                     {
-                        // As above, the stage keeps the number before the increment, while the
-                        // reward and enemy values use the number after it. Products of the stage
-                        // number and these values are long arithmetic, not float.
-                        sList.Add(new Stage(lv++, (long)(lv * multiplier), new Enemy(lv * enemyHp, lv * enemyAtk, lv * enemyDef,
+                        // As above, the values are scaled by the stage's own number. Products of
+                        // the stage number and these values are long arithmetic, not float.
+                        sList.Add(new Stage(lv, (long)(lv * multiplier), new Enemy(lv * enemyHp, lv * enemyAtk, lv * enemyDef,
                             enemyReward, enemyReward, 0.3f, enemyChest, 85, enemyReward)));
+                        lv++;
                     }
                 }
             }

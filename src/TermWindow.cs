@@ -38,13 +38,13 @@ public class TermWindow : Window
 			new string[] { "GU", "GU(Gold Up)\n\nてきげきたいじにドロップするゴールドがぞうかします。" }, 
 			new string[] { "AHV", "AHV(Auto Heal Value)\n\nHPのしぜんかいふくりょう。" }, 
 			new string[] { "HPRU", "HPRU(HP Ratio Up)\n\nHPひりつアップ。\nLv10ごとにHPがぞうかする。" }, 
-			new string[] { "ATKRU", "ATKRU(ATK Ratio Up)\n\nHPひりつアップ。\nLv10ごとにATKがぞうかする。" }, 
-			new string[] { "DEFRU", "DEFRU(DEF Ratio Up)\n\nHPひりつアップ。\nLv10ごとにDEFがぞうかする。" }, 
-			new string[] { "HITRU", "HITRU(HIT Ratio Up)\n\nHPひりつアップ。\nLv10ごとにHITがぞうかする。" }, 
-			new string[] { "AVORU", "AVORU(AVO Ratio Up)\n\nHPひりつアップ。\nLv10ごとにAVOがぞうかする。" }, 
-			new string[] { "CCRU", "CCRU(CC Ratio Up)\n\nHPひりつアップ。\nLv10ごとにCCがぞうかする。" }, 
-			new string[] { "CDRU", "CDRU(CD Ratio Up)\n\nHPひりつアップ。\nLv10ごとにCDがぞうかする。" }, 
-			new string[] { "CRRU", "CRRU(CR Ratio Up)\n\nHPひりつアップ。\nLv10ごとにCRがぞうかする。" }
+			new string[] { "ATKRU", "ATKRU(ATK Ratio Up)\n\nATKひりつアップ。\nLv10ごとにATKがぞうかする。" }, 
+			new string[] { "DEFRU", "DEFRU(DEF Ratio Up)\n\nDEFひりつアップ。\nLv10ごとにDEFがぞうかする。" }, 
+			new string[] { "HITRU", "HITRU(HIT Ratio Up)\n\nHITひりつアップ。\nLv10ごとにHITがぞうかする。" }, 
+			new string[] { "AVORU", "AVORU(AVO Ratio Up)\n\nAVOひりつアップ。\nLv10ごとにAVOがぞうかする。" }, 
+			new string[] { "CCRU", "CCRU(CC Ratio Up)\n\nCCひりつアップ。\nLv10ごとにCCがぞうかする。" }, 
+			new string[] { "CDRU", "CDRU(CD Ratio Up)\n\nCDひりつアップ。\nLv10ごとにCDがぞうかする。" }, 
+			new string[] { "CRRU", "CRRU(CR Ratio Up)\n\nCRひりつアップ。\nLv10ごとにCRがぞうかする。" }
 		};
 		this.msg = Bg.Find("Msg/Text").GetComponent<UnityEngine.UI.Text>();
 		UnityEngine.Transform root = this.Bg.Find("ButtonList/Viewport/Content");

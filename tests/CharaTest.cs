@@ -100,6 +100,22 @@ public class CharaTest : Play
     }
 
     [Fact]
+    public void ARareNameAnimatesOnlyWhileThatItemIsWorn()
+    {
+        StartMain();
+        var rare = EquipmentManager.Ins.CreateEquipment(8, EquipmentBase.Types.Weapon, false, 0);
+        CharaManager.Ins.SetEquipment(EquipmentBase.Types.Weapon, true, rare.Id);
+        Click("Canvas/Menu/ButtonList/StatusButton");
+        var name = Game.Find(C + "Equipment/WeaponName").GetComponent<Animator>();
+        Assert.True(name.enabled);
+        CharaManager.Ins.SetEquipment(EquipmentBase.Types.Weapon, true, 1);
+        Click("Canvas/Menu/ButtonList/EquipmentButton");
+        Click("Canvas/Menu/ButtonList/StatusButton");
+        Assert.Equal(EquipmentManager.Ins.GetEq(1).Name, Game.Text(C + "Equipment/WeaponName"));
+        Assert.False(name.enabled);
+    }
+
+    [Fact]
     public void AnOutfitIsChosenInTheCoordWindowOnceBought()
     {
         StartMain();

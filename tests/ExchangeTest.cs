@@ -89,6 +89,19 @@ public class ExchangeTest : Play
     }
 
     [Fact]
+    public void AnEggForAFullPetListTakesNothing()
+    {
+        StartMain();
+        while (PetManager.Ins.CanCreate()) { PetManager.Ins.Create(PetManager.CreateTypes.Nomal); }
+        Cdm.Ins.BraveStone = 500;
+        Click("Canvas/Menu/ButtonList/ExchangeButton");
+        Click(Row("ItemContent", 7) + "ExchangeButton");
+        Assert.Equal(Loc.Ins.Get(LocKey.MW_M_PET_FULL), Game.Text("Canvas/Window/MessageWindow/Background/Message"));
+        Assert.Equal(500L, (long)Cdm.Ins.BraveStone);
+        Assert.Equal("5,0", ExchangeManager.Ins.GetItem(ExchangeDefine.WS2EGG).SaveData);
+    }
+
+    [Fact]
     public void TradeCountsAndPricesSurviveARestart()
     {
         StartMain();

@@ -25,6 +25,14 @@ public class PetTest : Play
     }
 
     [Fact]
+    public void EveryKindReadsBackAtTheRarityItIsDrawnAt()
+    {
+        for (int rate = 1; rate <= 5; rate++) {
+            foreach (var id in PetBaseDefine.Ins.GetBaseIds(rate)) { Assert.Equal(rate, PetBaseDefine.Ins.Get(id).Rate); }
+        }
+    }
+
+    [Fact]
     public void APetIsSetInTheTeamAndTakenOut()
     {
         StartMain();

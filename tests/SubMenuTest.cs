@@ -206,6 +206,16 @@ public class SubMenuTest : Play
     }
 
     [Fact]
+    public void AMessageOpenedFromAMessagesButtonStaysOpen()
+    {
+        StartMain();
+        MessageWindow.Ins.ShowYesNoWindow("1", "first", () => MessageWindow.Ins.ShowOkWindow("2", "second"));
+        Click(Message + "YesNo/YesButton");
+        Shown("Canvas/Window/MessageWindow");
+        Assert.Equal("second", Game.Text(Message + "Message"));
+    }
+
+    [Fact]
     public void DebugButtonShowsOnlyWhenACallerSetsTheFlagAndItsWindowGivesDiamonds()
     {
         StartMain();
