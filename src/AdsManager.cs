@@ -18,7 +18,7 @@ public class AdsManager
     private static AdsManager instance;
 
     /// <summary>動画広告</summary>
-    private Adfurikun adfurikun;
+    private AdfurikunMovieRewardUtility adfurikun;
 
     /// <summary>AppC初期化</summary>
     private AppCInit appCInit;
@@ -44,7 +44,7 @@ public class AdsManager
             GameObject adfRes = Resources.Load<GameObject>("Prefabs/AdfurikunMovieRewardUtility");
             Transform adfTrans = InvokeCtrl.Ins.Inst(adfRes);
             adfTrans.name = "AdfurikunMovieRewardUtility";
-            this.adfurikun = adfTrans.GetComponent<Adfurikun>();
+            this.adfurikun = adfTrans.GetComponent<AdfurikunMovieRewardUtility>();
             this.adfurikun.MovieFinished = () => AfterMovie.Do(AfterMovie.Result.Success);
         }
     }

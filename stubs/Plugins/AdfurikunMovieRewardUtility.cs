@@ -1,10 +1,10 @@
-// Stand-in for the Adfurikun rewarded-movie ad component (not the SDK itself): a movie is always ready;
+// Stand-in for the Adfurikun rewarded-movie ad component, AdfurikunMovieRewardUtility (not the SDK itself): a movie is always ready;
 // playing it reports its end, watched to the end, on a later frame to MovieFinished.
 using System;
 using System.Collections;
 using UnityEngine;
 
-public class Adfurikun : MonoBehaviour
+public class AdfurikunMovieRewardUtility : MonoBehaviour
 {
     public Action MovieFinished;
 
