@@ -82,11 +82,11 @@ public class AcceEquipWindow : Window
 
         // Item生成
         GameObject itemRes = Resources.Load<GameObject>("Prefabs/AcItem");
-        // Only entries from index 3 onward are listed. type is the offset from index 3 and is
+        // Only entries from index 3 onward are listed. slot is the offset from index 3 and is
         // declared inside the loop, so each button's lambda captures its own slot.
         for (int i = 3; i < equipIds.Length; i++)
         {
-            int type = i - 3;
+            int slot = i - 3;
             Equipment eq = EquipmentManager.Ins.GetEq(equipIds[i]);
             Transform item = InvokeCtrl.Ins.Inst(itemRes);
             item.SetParent(this.content, false);
@@ -97,7 +97,7 @@ public class AcceEquipWindow : Window
                 AudioCtrl.Ins.Play(AudioCtrl.Sound.EquipButton);
                 // The id equipped is the one selected in EquipmentViewer, not the tapped row's
                 // item; the tapped row only picks the slot.
-                CharaManager.Ins.SetEquipment(EquipmentBase.Types.Accessory, true, EquipmentViewer.Ins.SelectedEquipmentId, type);
+                CharaManager.Ins.SetEquipment(EquipmentBase.Types.Accessory, true, EquipmentViewer.Ins.SelectedEquipmentId, slot);
                 EquipmentViewer.Ins.UpdateContent();
                 this.SwitchWindow(false);
             });

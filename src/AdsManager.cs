@@ -9,10 +9,10 @@ public class AdsManager
     //-----变量-----
 
     /// <summary>ダイヤのグループID</summary>
-    private const string GROUP_ID1 = "DB_GR";
+    private const string DIAMOND_GROUP_ID = "DB_GR";
 
     /// <summary>広告削除のグループID</summary>
-    private const string GROUP_ID2 = "DB_GR2";
+    private const string DEL_ADS_GROUP_ID = "DB_GR2";
 
     /// <summary>唯一的实例</summary>
     private static AdsManager instance;
@@ -162,7 +162,7 @@ public class AdsManager
     /// <returns>ダイヤ</returns>
     public int GetDiamond()
     {
-        return AppC.ItemStore.GetItemCount(GROUP_ID1);
+        return AppC.ItemStore.GetItemCount(DIAMOND_GROUP_ID);
     }
 
     /// <summary>
@@ -170,7 +170,7 @@ public class AdsManager
     /// </summary>
     public int GetDelAds()
     {
-        return AppC.ItemStore.GetItemCount(GROUP_ID2);
+        return AppC.ItemStore.GetItemCount(DEL_ADS_GROUP_ID);
     }
 
     /// <summary>
@@ -179,9 +179,9 @@ public class AdsManager
     /// <param name="value">加算量</param>
     public void AddDiamond(int value)
     {
-        // Diamonds are kept as the item count of group GROUP_ID1 in the AppC store; GetDiamond
+        // Diamonds are kept as the item count of group DIAMOND_GROUP_ID in the AppC store; GetDiamond
         // reads the same count.
-        AppC.ItemStore.AddItemCount(GROUP_ID1, value);
+        AppC.ItemStore.AddItemCount(DIAMOND_GROUP_ID, value);
     }
 
     /// <summary>
@@ -189,8 +189,8 @@ public class AdsManager
     /// </summary>
     public void SetAdsDel()
     {
-        // Stores 1 in group GROUP_ID2; GetDelAds returns that count.
-        AppC.ItemStore.SetItemCount(GROUP_ID2, 1);
+        // Stores 1 in group DEL_ADS_GROUP_ID; GetDelAds returns that count.
+        AppC.ItemStore.SetItemCount(DEL_ADS_GROUP_ID, 1);
     }
 
     //-----结构/类-----

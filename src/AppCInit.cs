@@ -15,10 +15,10 @@ public class AppCInit : MonoBehaviour
     /// <summary>
     /// Appc設定終了
     /// </summary>
-    /// <param name="b">初期化成功か</param>
-    public void FinishedSetupAppC(bool b)
+    /// <param name="succeeded">初期化成功か</param>
+    public void FinishedSetupAppC(bool succeeded)
     {
-        this.SucceedAppCInit = b;
+        this.SucceedAppCInit = succeeded;
     }
 
     /// <summary>

@@ -106,10 +106,10 @@ public class ArchiveWindow : Window
         ArchiveItem aItem = ArchiveManager.Ins.GetItem(id);
         // False once all tiers are claimed; the value and reward then show "---", and CanGet keeps
         // the button disabled.
-        bool canMax = aItem.Count < aItem.MaxGetCount;
+        bool hasNextTier = aItem.Count < aItem.MaxGetCount;
         itemTrans.Find("GetButton").GetComponent<Button>().interactable = ArchiveManager.Ins.CanGet(id);
         itemTrans.Find("Count").GetComponent<Text>().text = aItem.CountString;
-        itemTrans.Find("Value").GetComponent<Text>().text = canMax ? ArchiveManager.Ins.GetValueString(id) : "---";
-        itemTrans.Find("GetButton/Count").GetComponent<Text>().text = canMax ? NumCvt.Long2String(aItem.Diamond) : "---";
+        itemTrans.Find("Value").GetComponent<Text>().text = hasNextTier ? ArchiveManager.Ins.GetValueString(id) : "---";
+        itemTrans.Find("GetButton/Count").GetComponent<Text>().text = hasNextTier ? NumCvt.Long2String(aItem.Diamond) : "---";
     }
 }

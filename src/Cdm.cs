@@ -211,7 +211,7 @@ public class Cdm {
         AutoDismantleOption = SaveDataCtrl.GetInt (SAVE_AUTO_DISMANTLE_OPTION, 0);
 
         // ゲームIDを取得できなかった場合は新規にセットする
-        if (GameId == String.Empty || GameId == "") {
+        if (GameId == String.Empty) {
             GameId = RndCtrl.GetString (15);
             SaveDataCtrl.SetString (SAVE_ID, GameId); // ゲームの世界同一性を識別するための情報
         }

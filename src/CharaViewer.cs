@@ -17,14 +17,14 @@ public class CharaViewer {
     /// </summary>
     CharaViewer() {
         Transform canvas = GameObject.Find("Canvas").transform;
-        Transform petPanel = canvas.Find("Menu/CharaPanel");
+        Transform charaPanel = canvas.Find("Menu/CharaPanel");
         // ペット
-        pet = petPanel.Find("Data/Pet").GetComponent<Text>();
+        pet = charaPanel.Find("Data/Pet").GetComponent<Text>();
         // ボタンリスト
-        Transform btnList = petPanel.Find("ButtonList");
-        Transform petPageBtn = petPanel.Find("Pet");
+        Transform btnList = charaPanel.Find("ButtonList");
+        Transform petPage = charaPanel.Find("Pet");
         // ステータス
-        stPanel = petPanel.Find("Status");
+        stPanel = charaPanel.Find("Status");
         Transform content = stPanel.Find("Viewport/Content");
 
         // ステータス表示ボタン
@@ -35,7 +35,7 @@ public class CharaViewer {
             // The status panel and the pet page toggle against each other, so only one is visible
             // at a time.
             ViewCtrl.SetActive(stPanel, true);
-            ViewCtrl.SetActive(petPageBtn, false);
+            ViewCtrl.SetActive(petPage, false);
         });
         // ペット表示ボタン
         Transform petBtn = btnList.Find("PetButton");
@@ -43,7 +43,7 @@ public class CharaViewer {
             AudioCtrl.Ins.Play(AudioCtrl.Sound.Button);
             EffectCtrl.Ins.Shake(petBtn);
             ViewCtrl.SetActive(stPanel, false);
-            ViewCtrl.SetActive(petPageBtn, true);
+            ViewCtrl.SetActive(petPage, true);
             // ペットページも表示
             PetViewer.Ins.View();
         });

@@ -50,10 +50,10 @@ public class Crypt
 	{
 		ICryptoTransform en = this.rijndael.CreateEncryptor ();
 		byte[] strBytes = Encoding.UTF8.GetBytes (str);
-		byte[] deStrBytes = en.TransformFinalBlock (strBytes, 0, strBytes.Length);
+		byte[] encryptedBytes = en.TransformFinalBlock (strBytes, 0, strBytes.Length);
 		en.Dispose ();
 
-		return Convert.ToBase64String (deStrBytes);
+		return Convert.ToBase64String (encryptedBytes);
 	}
 
 	/// <summary>
@@ -64,8 +64,8 @@ public class Crypt
 	public string De(string str)
 	{
 		ICryptoTransform de = this.rijndael.CreateDecryptor ();
-		byte[] deStrBytes = Convert.FromBase64String (str);
-		byte[] strBytes = de.TransformFinalBlock (deStrBytes, 0, deStrBytes.Length);
+		byte[] encryptedBytes = Convert.FromBase64String (str);
+		byte[] strBytes = de.TransformFinalBlock (encryptedBytes, 0, encryptedBytes.Length);
 		de.Dispose ();
 
 		return Encoding.UTF8.GetString (strBytes);

@@ -2,7 +2,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 
 public class DropTreasure : MonoBehaviour {
-  private readonly Vector3 shalkPosition = new Vector3(0f, 0f, 10f);
+  private readonly Vector3 shakeRotation = new Vector3(0f, 0f, 10f);
   private float time5s;
   private float viewTime;
 
@@ -21,7 +21,7 @@ public class DropTreasure : MonoBehaviour {
       time5s -= Time.deltaTime;
 
       if (time5s < 0f) {
-        iTween.ShakeRotation(gameObject, shalkPosition, 2f);
+        iTween.ShakeRotation(gameObject, shakeRotation, 2f);
         time5s = 5f;
       }
     } else {

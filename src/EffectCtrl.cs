@@ -149,7 +149,6 @@ public class EffectCtrl {
 		InvokeCtrl.Ins.Do (
 			() => {
 				AudioCtrl.Ins.Play( AudioCtrl.Sound.Reincarnation );		
-				return;
 			} , 0.6f );
 	}
 
