@@ -41,7 +41,7 @@ public class EquipmentManager {
   private ObscuredInt maxBagSize {
     get {
       // The bag holds 20 slots plus the value of exchange item 4; for example 5 gives 25.
-      return 20 + ExchangeManager.Ins.GetItem(4).Val;
+      return 20 + ExchangeManager.Ins.GetItem(ExchangeDefine.WS2BAG).Val;
     }
   }
 

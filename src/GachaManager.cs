@@ -146,25 +146,25 @@ public class GachaManager
     public Equipment Open(GachaManager.Types type, GachaManager.NeedItem needItem, EquipmentBase.Types eqType)
     {
         Equipment eq;
-        int id = 1;
-        int lv = 0;
+        int rate = 1;
+        int optionCnt = 0;
         //レアガチャ
         if (type == Types.Rare)
         {
             //指定された重みを適用して、インデックスを取得する
-            id = RndCtrl.GetIndex(this.rareGachaWeight);
+            rate = RndCtrl.GetIndex(this.rareGachaWeight);
             //ランダム値を取得
-            lv = 1;
-            // Gives lv 3 with a 30 percent chance, 2 with 40 percent and 1 with 30 percent.
+            optionCnt = 1;
+            // Gives 3 options with a 30 percent chance, 2 with 40 percent and 1 with 30 percent.
             float rnd = RndCtrl.GetValue();
             if (rnd < 0.3f)
             {
-                lv = 3;
+                optionCnt = 3;
 
             }
             else if (rnd < 0.7f)
             {
-                lv = 2;
+                optionCnt = 2;
             }
 
             if (needItem == NeedItem.Diamond)
@@ -182,9 +182,9 @@ public class GachaManager
         }
         else if (type == Types.SRare)
         {
-            // SRare draws only ids 6 to 8, split 50/30/20, and always at lv 3.
-            id = RndCtrl.GetIndex(sRareGachaWeight);
-            lv = 3;
+            // SRare draws only rates 6 to 8, split 50/30/20, and always with 3 options.
+            rate = RndCtrl.GetIndex(sRareGachaWeight);
+            optionCnt = 3;
             //ダイヤを減らして
 
             if (needItem == NeedItem.Diamond)
@@ -203,11 +203,11 @@ public class GachaManager
         //装備指定がなければランダムで作る
         if (eqType == EquipmentBase.Types.None)
         {
-            eq = EquipmentManager.Ins.CreateEquipment(id, true, lv);
+            eq = EquipmentManager.Ins.CreateEquipment(rate, true, optionCnt);
         }
         else
         {
-            eq = EquipmentManager.Ins.CreateEquipment(id, eqType, true, lv);
+            eq = EquipmentManager.Ins.CreateEquipment(rate, eqType, true, optionCnt);
         }
         return eq;
     }

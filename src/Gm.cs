@@ -187,8 +187,8 @@ public class Gm {
 	// 体力回復アイテムだ
 	public void Heal() {
 		if (!IsHealCoolTime) {
-			healCoolTime = UnbiasedTime.Instance.Now().AddSeconds(ExchangeManager.Ins.GetItem(302).Val + (int) CharaManager.Ins.Chara.Hpot);
-			CharaManager.Ins.Chara.SetHp((long) (CharaManager.Ins.Chara.MaxHp * (ExchangeManager.Ins.GetItem(301).Val / 100f + (float) CharaManager.Ins.Chara.Hpov)));
+			healCoolTime = UnbiasedTime.Instance.Now().AddSeconds(ExchangeManager.Ins.GetItem(ExchangeDefine.PO_HEAL_COOLTIME).Val + (int) CharaManager.Ins.Chara.Hpot);
+			CharaManager.Ins.Chara.SetHp((long) (CharaManager.Ins.Chara.MaxHp * (ExchangeManager.Ins.GetItem(ExchangeDefine.PO_HEAL_VALUE).Val / 100f + CharaManager.Ins.Chara.Hpov)));
 			Save();
 		}
 	}
@@ -196,8 +196,8 @@ public class Gm {
 	// ダメージ増大アイテムだ
 	public void DmgUp() {
 		if (!IsDmgUpCoolTime) {
-			var time = ExchangeManager.Ins.GetItem(305).Val;
-			var coolTime = ExchangeManager.Ins.GetItem(304).Val + (int) CharaManager.Ins.Chara.Dpot;
+			var time = ExchangeManager.Ins.GetItem(ExchangeDefine.PO_DMGUP_USINGTIME).Val;
+			var coolTime = ExchangeManager.Ins.GetItem(ExchangeDefine.PO_DMGUP_COOLTIME).Val + (int) CharaManager.Ins.Chara.Dpot;
 
 			dmgUpUsingTime = UnbiasedTime.Instance.Now().AddSeconds(time);
 			// The cooldown runs from the moment of use and includes the active time, so the item
@@ -210,8 +210,8 @@ public class Gm {
     // ダメージカットアイテムだ
     public void DmgCut() {
         if (!IsGuardCoolTime) {
-            var time = ExchangeManager.Ins.GetItem(308).Val;
-            var coolTime = ExchangeManager.Ins.GetItem(307).Val + (int)CharaManager.Ins.Chara.Gpot;
+            var time = ExchangeManager.Ins.GetItem(ExchangeDefine.PO_DMGCUT_USINGTIME).Val;
+            var coolTime = ExchangeManager.Ins.GetItem(ExchangeDefine.PO_DMGCUT_COOLTIME).Val + (int)CharaManager.Ins.Chara.Gpot;
 
             dmgCutUsingTime = UnbiasedTime.Instance.Now().AddSeconds(time);
             dmgCutCoolTime = UnbiasedTime.Instance.Now().AddSeconds(time + coolTime);
@@ -231,57 +231,57 @@ public class Gm {
 	// ポップアップ表示
 	public void ShowPopUp() {
 		// Once the rebirth talk is shown, the milestones below show again.
-		if (0 < Cdm.Ins.ReincarnationCnt && !TalkManager.Ins.IsShowed(16)) {
-			PopUp(16);
+		if (0 < Cdm.Ins.ReincarnationCnt && !TalkManager.Ins.IsShowed(TalkDefine.TALK_REINCARNATION)) {
+			PopUp(TalkDefine.TALK_REINCARNATION);
 
 		} else if (Cdm.Ins.StageNo == 1 && Cdm.Ins.EnemuCnt == 0) {
-			PopUp(0);
+			PopUp(TalkDefine.TALK_FIRST);
 
 		} else if (Cdm.Ins.StageNo == 10 && Cdm.Ins.EnemuCnt == 5) {
-			PopUp(2);
+			PopUp(TalkDefine.TALK_SUBBOSS_DIED);
 
 		} else if (Cdm.Ins.StageNo == 20 && Cdm.Ins.EnemuCnt == 5) {
-			PopUp(4, () => {
+			PopUp(TalkDefine.TALK_20BOSS_DIED, () => {
 				GetWindow.Show(PetManager.Ins.Create(PetManager.CreateTypes.Nomal));
 			});
 
 		} else if (Cdm.Ins.StageNo == 30 && Cdm.Ins.EnemuCnt == 5) {
-			PopUp(17);
+			PopUp(TalkDefine.TALK_30BOSS_DIED);
 
 		} else if (Cdm.Ins.StageNo == 50 && Cdm.Ins.EnemuCnt == 5) {
-			BossPopUp(5, 30);
+			BossPopUp(TalkDefine.TALK_50BOSS_DIED, 30);
 
 		} else if (Cdm.Ins.StageNo == 100 && Cdm.Ins.EnemuCnt == 5) {
-			BossPopUp(6, 50);
+			BossPopUp(TalkDefine.TALK_100BOSS_DIED, 50);
 
 		} else if (Cdm.Ins.StageNo == 200 && Cdm.Ins.EnemuCnt == 5) {
-			BossPopUp(7, 80);
+			BossPopUp(TalkDefine.TALK_200BOSS_DIED, 80);
 
 		} else if (Cdm.Ins.StageNo == 300 && Cdm.Ins.EnemuCnt == 5) {
-			BossPopUp(8, 100);
+			BossPopUp(TalkDefine.TALK_300BOSS_DIED, 100);
 
 		} else if (Cdm.Ins.StageNo == 400 && Cdm.Ins.EnemuCnt == 5) {
-			BossPopUp(9, 120);
+			BossPopUp(TalkDefine.TALK_400BOSS_DIED, 120);
 
 		} else if (Cdm.Ins.StageNo == 500 && Cdm.Ins.EnemuCnt == 5) {
-			BossPopUp(10, 200);
+			BossPopUp(TalkDefine.TALK_500BOSS_DIED, 200);
 
 		} else if (Cdm.Ins.StageNo == 600 && Cdm.Ins.EnemuCnt == 5) {
 			// Stage 600 grants 3 diamonds and stage 700 grants the AllShowMovie count, capped at
 			// 200.
-			BossPopUp(11, 3);
+			BossPopUp(TalkDefine.TALK_600BOSS_DIED, 3);
 
 		} else if (Cdm.Ins.StageNo == 700 && Cdm.Ins.EnemuCnt == 5) {
-			BossPopUp(12, Math.Min((long) Cdm.Ins.AllShowMovie, 200L));
+			BossPopUp(TalkDefine.TALK_700BOSS_DIED, Math.Min((long) Cdm.Ins.AllShowMovie, 200L));
 
 		} else if (Cdm.Ins.StageNo == 800 && Cdm.Ins.EnemuCnt == 5) {
-			BossPopUp(13, 100);
+			BossPopUp(TalkDefine.TALK_800BOSS_DIED, 100);
 
 		} else if (Cdm.Ins.StageNo == 900 && Cdm.Ins.EnemuCnt == 5) {
-			BossPopUp(14, 300);
+			BossPopUp(TalkDefine.TALK_900BOSS_DIED, 300);
 
 		} else if (Cdm.Ins.StageNo == 1000 && Cdm.Ins.EnemuCnt == 5) {
-			PopUp(15, () => {
+			PopUp(TalkDefine.TALK_1000BOSS_DIED, () => {
 				// Advances past stage 1000 before the reset so the epilogue loads on the next
 				// stage; every singleton is dropped so the loading scene rebuilds them.
 				Cdm.Ins.EnemuCnt = 0;
@@ -292,14 +292,14 @@ public class Gm {
 			});
 
 		} else if (Cdm.Ins.StageNo == 10 && Cdm.Ins.EnemuCnt == 0) {
-			PopUp(1, () => {
+			PopUp(TalkDefine.TALK_SUBBOSS, () => {
 				IsOnGuardPortion = true;
 				SaveDataCtrl.SetBool(SAVE_GM_GUARD_PORTION, IsOnGuardPortion);
 				Gv.UpdatePortionView();
 			});
 
 		} else if (Cdm.Ins.StageNo == 20 && Cdm.Ins.EnemuCnt == 0) {
-			PopUp(3, () => {
+			PopUp(TalkDefine.TALK_20BOSS, () => {
 				IsOnDamagePortion = true;
 				SaveDataCtrl.SetBool(SAVE_GM_DAMAGE_PORTION, IsOnDamagePortion);
 				Gv.UpdatePortionView();
@@ -338,40 +338,40 @@ public class Gm {
 
 		var results = new string[5];
 		// One roll is shared by all four chance checks, so the drops are correlated: a roll that
-		// gives a diamond always meets the brave stone chance whenever stonePer is no greater than
-		// goldPer.
+		// gives a diamond always meets the brave stone chance whenever diamondPer is no greater than
+		// braveStonePer.
 		var rnd = RndCtrl.GetValue();
 
-		var r = 1;
-		var goldPer = 0.05f + (float) CharaManager.Ins.Chara.Tbd;
-		var stonePer = 0.01f + (float) CharaManager.Ins.Chara.Tdd;
-		var eqPer = 0.4f + (float) CharaManager.Ins.Chara.Ted;
-		var cStonePer = 0.15f + (float) CharaManager.Ins.Chara.Tcd;
+		var goldRate = 1;
+		var braveStonePer = 0.05f + CharaManager.Ins.Chara.Tbd;
+		var diamondPer = 0.01f + CharaManager.Ins.Chara.Tdd;
+		var eqPer = 0.4f + CharaManager.Ins.Chara.Ted;
+		var cStonePer = 0.15f + CharaManager.Ins.Chara.Tcd;
 
 		if (EnemyManager.Ins.Enemy.Type == Enemy.Types.Boss) {
-			r = 10;
-			goldPer = 1f;
-			stonePer = 1f;
+			goldRate = 10;
+			braveStonePer = 1f;
+			diamondPer = 1f;
 			eqPer = 1f;
-			// Bosses guarantee gold, diamond and equipment; the cave stone chance only gains a
+			// Bosses guarantee the brave stone, diamond and equipment; the cave stone chance only gains a
 			// bonus, so it is guaranteed only when its sum reaches 1.
 			cStonePer += 0.8f;
 
 		} else if (EnemyManager.Ins.Enemy.Type == Enemy.Types.SubBoss) {
-			r = 5;
-			goldPer = 1f;
-			stonePer = 0.2f;
+			goldRate = 5;
+			braveStonePer = 1f;
+			diamondPer = 0.2f;
 			eqPer = 0.8f;
 			cStonePer += 0.45f;
 		}
 
 		// 金
-		var gold = StageDefine.Ins.Get((int) Cdm.Ins.StageNo).Gold * 5 * r;
+		var gold = StageDefine.Ins.Get((int) Cdm.Ins.StageNo).Gold * 5 * goldRate;
 		results[0] = NumCvt.Long2String(gold);
 		Cdm.Ins.Gold += gold;
 
 		// ブレイブストーン
-		if (rnd < goldPer) {
+		if (rnd < braveStonePer) {
 			results[1] = "1";
 			Cdm.Ins.BraveStone += 1;
 		} else {
@@ -379,7 +379,7 @@ public class Gm {
 		}
 
 		// ダイヤ
-		if (rnd < stonePer) {
+		if (rnd < diamondPer) {
 			results[2] = "1";
 			Cdm.Ins.Diamond += 1;
 		} else {
@@ -390,48 +390,48 @@ public class Gm {
 		if (rnd < eqPer && EquipmentManager.Ins.CanGetEq()) {
 			Cdm.Ins.AllGetEq++;
 
-			var eIndex = 1;
-			var rare = 0;
+			var rate = 1;
+			var optionCnt = 0;
 			if (Cdm.Ins.StageNo <= 100) {
 				// The weights are relative per index. Index 0 has weight 0 in every table, so it
 				// is never drawn, and later brackets shift the draw to higher indices.
-				eIndex = RndCtrl.GetIndex(new[] {0, 80, 20});
-				rare = RndCtrl.GetIndex(new[] {65, 30, 5});
+				rate = RndCtrl.GetIndex(new[] {0, 80, 20});
+				optionCnt = RndCtrl.GetIndex(new[] {65, 30, 5});
 
 			} else if (Cdm.Ins.StageNo <= 300) {
-				eIndex = RndCtrl.GetIndex(new[] { 0, 60, 25, 5 });
-				rare = RndCtrl.GetIndex(new[] { 30, 55, 15 });
+				rate = RndCtrl.GetIndex(new[] { 0, 60, 25, 5 });
+				optionCnt = RndCtrl.GetIndex(new[] { 30, 55, 15 });
 
 			} else if (Cdm.Ins.StageNo <= 500) {
-				eIndex = RndCtrl.GetIndex(new[] {0, 30, 60, 10});
-				rare = RndCtrl.GetIndex(new[] {20, 60, 20});
+				rate = RndCtrl.GetIndex(new[] {0, 30, 60, 10});
+				optionCnt = RndCtrl.GetIndex(new[] {20, 60, 20});
 
 			} else if (Cdm.Ins.StageNo <= 700) {
-				eIndex = RndCtrl.GetIndex(new[] {0, 15, 55, 20, 5});
-				rare = RndCtrl.GetIndex(new[] {10, 55, 30, 5});
+				rate = RndCtrl.GetIndex(new[] {0, 15, 55, 20, 5});
+				optionCnt = RndCtrl.GetIndex(new[] {10, 55, 30, 5});
 
 			} else if (Cdm.Ins.StageNo <= 1000) {
-				eIndex = RndCtrl.GetIndex(new[] {0, 10, 40, 40, 10});
-				rare = RndCtrl.GetIndex(new[] {10, 35, 45, 10});
+				rate = RndCtrl.GetIndex(new[] {0, 10, 40, 40, 10});
+				optionCnt = RndCtrl.GetIndex(new[] {10, 35, 45, 10});
 
 			} else if (Cdm.Ins.StageNo <= 1500) {
-				eIndex = RndCtrl.GetIndex(new[] {0, 0, 20, 50, 25, 5});
-				rare = RndCtrl.GetIndex(new[] {0, 35, 50, 15});
+				rate = RndCtrl.GetIndex(new[] {0, 0, 20, 50, 25, 5});
+				optionCnt = RndCtrl.GetIndex(new[] {0, 35, 50, 15});
 
 			} else if (Cdm.Ins.StageNo <= 2000) {
-				eIndex = RndCtrl.GetIndex(new[] {0, 0, 10, 35, 45, 15, 5});
-				rare = RndCtrl.GetIndex(new[] {0, 20, 63, 17});
+				rate = RndCtrl.GetIndex(new[] {0, 0, 10, 35, 45, 15, 5});
+				optionCnt = RndCtrl.GetIndex(new[] {0, 20, 63, 17});
 
 			} else if (Cdm.Ins.StageNo <= 3000) {
-				eIndex = RndCtrl.GetIndex(new[] {0, 0, 0, 30, 40, 20, 10});
-				rare = RndCtrl.GetIndex(new[] {0, 15, 50, 35});
+				rate = RndCtrl.GetIndex(new[] {0, 0, 0, 30, 40, 20, 10});
+				optionCnt = RndCtrl.GetIndex(new[] {0, 15, 50, 35});
 
 			} else {
-				eIndex = RndCtrl.GetIndex(new[] {0, 0, 0, 20, 45, 25, 10});
-				rare = RndCtrl.GetIndex(new[] {0, 5, 55, 45});
+				rate = RndCtrl.GetIndex(new[] {0, 0, 0, 20, 45, 25, 10});
+				optionCnt = RndCtrl.GetIndex(new[] {0, 5, 55, 45});
 			}
 
-			var eq = EquipmentManager.Ins.CreateEquipment(eIndex, false, rare);
+			var eq = EquipmentManager.Ins.CreateEquipment(rate, false, optionCnt);
 			results[3] = eq.Name;
 
 			// 自動分解処理
@@ -474,7 +474,7 @@ public class Gm {
 		Cdm.Ins.Gold += gold;
 		Cdm.Ins.EnemuCnt += 1;
 
-		var per = 0.1f + ShopManager.Ins.GetItem(303).Val / 100f + (float) CharaManager.Ins.Chara.Td;
+		var per = 0.1f + ShopManager.Ins.GetItem(ShopDefine.ST_COORD3).Val / 100f + CharaManager.Ins.Chara.Td;
 		// Bosses and sub-bosses always drop a treasure chest; other enemies drop one with a 10%
 		// base chance plus shop item 303 (as a percent) plus Td.
 		if (RndCtrl.GetValue() < per || EnemyManager.Ins.Enemy.Type == Enemy.Types.Boss || EnemyManager.Ins.Enemy.Type == Enemy.Types.SubBoss) {

@@ -92,8 +92,7 @@ public class Gv : MonoBehaviour
     /// </summary>
     public void UpdatePetSprite()
     {
-        Transform pet;
-        pet = chara.Find("Pet");
+        Transform pet = chara.Find("Pet");
         // Assumes TeamPetArray holds at least three pets.
         pet.Find("Pet1/A").GetComponent<SpriteRenderer>().sprite = PetManager.Ins.TeamPetArray[0].ImageA;
         pet.Find("Pet1/B").GetComponent<SpriteRenderer>().sprite = PetManager.Ins.TeamPetArray[0].ImageB;
@@ -120,12 +119,12 @@ public class Gv : MonoBehaviour
         }
         else
         {
-            // Item 511's count shortens the waits and raises the animation speed linearly. With a
+            // BO_SPD_UP's count shortens the waits and raises the animation speed linearly. With a
             // count of 10: waitTime1 = 0.375, waitTime2 = 0.1875, speed = 1.25. At 20 the waits
             // equal the max-speed values, and at 40 both waits reach 0.
-            waitTime1 = 0.5f - (int)ExchangeManager.Ins.GetItem(511).Count * 0.0125f;
-            waitTime2 = 0.25f - (int)ExchangeManager.Ins.GetItem(511).Count * 0.00625f;
-            charaAnim.speed = 1 + (int)ExchangeManager.Ins.GetItem(511).Count * 0.025f;
+            waitTime1 = 0.5f - (int)ExchangeManager.Ins.GetItem(ExchangeDefine.BO_SPD_UP).Count * 0.0125f;
+            waitTime2 = 0.25f - (int)ExchangeManager.Ins.GetItem(ExchangeDefine.BO_SPD_UP).Count * 0.00625f;
+            charaAnim.speed = 1 + (int)ExchangeManager.Ins.GetItem(ExchangeDefine.BO_SPD_UP).Count * 0.025f;
 
             ViewCtrl.SetActive(chara.Find("Anim/SpdUpAura"), false);
         }
@@ -258,8 +257,8 @@ public class Gv : MonoBehaviour
             // tick.
             if (0 < CharaManager.Ins.Chara.Hp)
             {
-                // The amount comes from item 510 plus Ahv truncated to int.
-                CharaManager.Ins.Chara.SetHp(ExchangeManager.Ins.GetItem(510).Val + (int)CharaManager.Ins.Chara.Ahv);
+                // The amount comes from BO_HEAL plus Ahv truncated to int.
+                CharaManager.Ins.Chara.SetHp(ExchangeManager.Ins.GetItem(ExchangeDefine.BO_HEAL).Val + (int)CharaManager.Ins.Chara.Ahv);
             }
             ViewCtrl.SetActive(archiveNewIcon, ArchiveManager.Ins.CanGetEither());
 
@@ -318,10 +317,10 @@ public class Gv : MonoBehaviour
         if (isBgMove)
         {
             // The scroll advances per frame, not per second, so its speed follows the frame rate.
-            // The offset wraps to 0 once it passes 1. With a 511 count of 10, each frame adds
+            // The offset wraps to 0 once it passes 1. With a BO_SPD_UP count of 10, each frame adds
             // 0.017 + 0.003 = 0.02.
             bgX = (1 < bgX) ? 0
-            : bgX + 0.017f + (int)ExchangeManager.Ins.GetItem(511).Count * 0.0003f;
+            : bgX + 0.017f + (int)ExchangeManager.Ins.GetItem(ExchangeDefine.BO_SPD_UP).Count * 0.0003f;
 
             bgRi.uvRect = new Rect(bgX, 0f, 1f, 1f);
         }
@@ -510,9 +509,9 @@ public class Gv : MonoBehaviour
         }
 
         // 攻撃開始
-        enemy.GetComponent<Animator>().GetComponent<Animator>().enabled = true;
+        enemy.GetComponent<Animator>().enabled = true;
         // The enemy animation runs at the character's speed, so speed-up items affect both.
-        enemy.GetComponent<Animator>().GetComponent<Animator>().speed = charaAnim.speed;
+        enemy.GetComponent<Animator>().speed = charaAnim.speed;
         SetEnemyAnim(EnemyAnimType.ToStart);
         yield return new WaitForSeconds(waitTime1);
         Gm.Ins.SetType(Gm.Types.Battle);
@@ -650,7 +649,7 @@ public class Gv : MonoBehaviour
         DestroyEnemy();
 
         // 戦利品表示
-        long gold = (long)(StageDefine.Ins.Get((int)Cdm.Ins.StageNo).Gold * (ShopManager.Ins.GetItem(200).Val / 100f + ShopManager.Ins.GetItem(302).Val / 100f + (float)CharaManager.Ins.Chara.GoldUp));
+        long gold = (long)(StageDefine.Ins.Get((int)Cdm.Ins.StageNo).Gold * (ShopManager.Ins.GetItem(ShopDefine.SP_GOLD_UP).Val / 100f + ShopManager.Ins.GetItem(ShopDefine.ST_COORD2).Val / 100f + CharaManager.Ins.Chara.GoldUp));
         EffectCtrl.Ins.GetMessage(new string[] { NumCvt.Long2String(gold), "", "", "", "" }, true);
 
         yield return new WaitForSeconds(0.5f);
@@ -783,15 +782,15 @@ public class Gv : MonoBehaviour
     {
         PotionDmgCutTimeText.color = ColorCtrl.Get(ColorCtrl.Color.Red);
         // The same captured val is added now and subtracted when the timer fires. This keeps the
-        // pair balanced even if items 306 or Gpov change meanwhile. Any other change to the cut
+        // pair balanced even if PO_DMGCUT_VALUE or Gpov change meanwhile. Any other change to the cut
         // must keep this pairing.
-        float val = ExchangeManager.Ins.GetItem(306).Val / 100f + (float)CharaManager.Ins.Chara.Gpov;
+        float val = ExchangeManager.Ins.GetItem(ExchangeDefine.PO_DMGCUT_VALUE).Val / 100f + CharaManager.Ins.Chara.Gpov;
         CharaManager.Ins.SetDamageCut(val); // %カット(固定)
         InvokeCtrl.Ins.Do(() =>
         {
             PotionDmgCutTimeText.color = ColorCtrl.Get(ColorCtrl.Color.White);
             CharaManager.Ins.SetDamageCut(-val);
-        }, (float)ExchangeManager.Ins.GetItem(308).Val);
+        }, (float)ExchangeManager.Ins.GetItem(ExchangeDefine.PO_DMGCUT_USINGTIME).Val);
     }
 
     /// <summary>
@@ -800,13 +799,13 @@ public class Gv : MonoBehaviour
     private void UpdateDmgUpTime()
     {
         PotionDmgUpTimeText.color = ColorCtrl.Get(ColorCtrl.Color.Red);
-        // Same add and revert pairing as the damage cut, with the duration taken from item 305.
-        float val = ExchangeManager.Ins.GetItem(303).Val / 100f + (float)CharaManager.Ins.Chara.Dpov;
+        // Same add and revert pairing as the damage cut, with the duration taken from PO_DMGUP_USINGTIME.
+        float val = ExchangeManager.Ins.GetItem(ExchangeDefine.PO_DMGUP_VALUE).Val / 100f + CharaManager.Ins.Chara.Dpov;
         CharaManager.Ins.SetDamageUp(val); // 与ダメ増加
         InvokeCtrl.Ins.Do(() =>
         {
             PotionDmgUpTimeText.color = ColorCtrl.Get(ColorCtrl.Color.White);
             CharaManager.Ins.SetDamageUp(-val);
-        }, (float)ExchangeManager.Ins.GetItem(305).Val);
+        }, (float)ExchangeManager.Ins.GetItem(ExchangeDefine.PO_DMGUP_USINGTIME).Val);
     }
 }

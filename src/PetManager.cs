@@ -78,7 +78,7 @@ public class PetManager
   {
     // One slot plus the value of shop item 204; SetTeam only fills this many slots, though the
     // array always has three.
-    get{ return 1 + ShopManager.Ins.GetItem(204).Val; }
+    get{ return 1 + ShopManager.Ins.GetItem(ShopDefine.SP_PET_EXPAND).Val; }
   }
 
   public Pet[] TeamPetArray

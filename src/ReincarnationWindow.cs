@@ -51,7 +51,7 @@ public class ReincarnationManager{
     public long     BonusWing{
         // Shop item 201's value is a percentage of the stage bonus; a value of 50 with stage bonus
         // 93 gives 46.5, rounded to 47.
-        get { return (long)Math.Round(this.BonusStage * ((float)ShopManager.Ins.GetItem(201).Val / 100), MidpointRounding.AwayFromZero); }
+        get { return (long)Math.Round(this.BonusStage * ((float)ShopManager.Ins.GetItem(ShopDefine.SP_REINCARNATION_UP).Val / 100), MidpointRounding.AwayFromZero); }
     }
     public long     BonusSum{
         get { return this.BonusStage + this.BonusMovie + this.BonusWing; }

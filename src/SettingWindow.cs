@@ -91,7 +91,7 @@ public class SettingWindow : Window{
         this.latestVer.text = TemporaryData.LatestGameVersion;
         // The auto-dismantle section is shown only when shop item 205 is published, checked each
         // time the window opens.
-        ViewCtrl.SetActive(this.auto, ShopManager.Ins.GetItem(205).IsPublished);
+        ViewCtrl.SetActive(this.auto, ShopManager.Ins.GetItem(ShopDefine.SP_AUTO_DISMANTLE).IsPublished);
     }
 
     private void SetVol(AudioCtrl.Type type, bool isVolUp){

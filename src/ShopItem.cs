@@ -53,10 +53,10 @@ public class ShopItem : Item
       string str = this.desc;
       // Only these ids have a format placeholder in their description; other descriptions are
       // returned unformatted.
-      if (this.Id == 200 || this.Id == 201 || this.Id == 202 || this.Id == 203 || this.Id == 206 || this.Id == 207)
-        str = string.Format(this.desc, (object) this.Val);
-      else if (this.Id == 301 || this.Id == 302 || this.Id == 303 || this.Id == 304 || this.Id == 305)
-        str = string.Format(this.desc, (object) this.BaseVal);
+      if (this.Id == ShopDefine.SP_GOLD_UP || this.Id == ShopDefine.SP_REINCARNATION_UP || this.Id == ShopDefine.SP_BATTLE_FEATHER || this.Id == ShopDefine.SP_PROTECT_FEATHER || this.Id == ShopDefine.SP_SYNTHESIS_BOOK || this.Id == ShopDefine.SP_FUSION_BOOK)
+        str = string.Format(this.desc, this.Val);
+      else if (this.Id == ShopDefine.ST_COORD1 || this.Id == ShopDefine.ST_COORD2 || this.Id == ShopDefine.ST_COORD3 || this.Id == ShopDefine.ST_COORD4 || this.Id == ShopDefine.ST_COORD5)
+        str = string.Format(this.desc, this.BaseVal);
       return str;
     }
   }

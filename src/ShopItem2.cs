@@ -35,8 +35,8 @@ public class ShopItem2 : Item
       string str = this.desc;
       // The gold bonus text shows 100 times the base gold of the current stage, so it changes as
       // the player progresses.
-      if (this.Id == 1)
-        str = string.Format(this.desc, (object) NumCvt.Long2String(StageDefine.Ins.Get((int) Cdm.Ins.StageNo).BaseGold * 100L));
+      if (this.Id == ShopDefine.TI_ADS_GOLD)
+        str = string.Format(this.desc, NumCvt.Long2String(StageDefine.Ins.Get((int) Cdm.Ins.StageNo).BaseGold * 100L));
       return str;
     }
   }
@@ -45,7 +45,7 @@ public class ShopItem2 : Item
   {
     this.SetCount(1);
     // Cooldown starts when the ad is requested, not when it is completed.
-    this.UsingNextTime = UnbiasedTime.Instance.Now().AddSeconds((double) this.nextTime);
+    this.UsingNextTime = UnbiasedTime.Instance.Now().AddSeconds(this.nextTime);
   }
 
   public void SetData(string count, string usingNextTime)

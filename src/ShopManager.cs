@@ -1,5 +1,4 @@
-using CodeStage.AntiCheat.ObscuredTypes;
-using System;
+using System.Collections.Generic;
 using System.Linq;
 
 /// <summary>
@@ -15,11 +14,11 @@ public class ShopManager
   /// Record shape "id,count;"; every record ends with ';' so splitting leaves one trailing empty
   /// entry.
   /// </summary>
-  private string saveFormat = "{0}" + (object) ',' + "{1}" + (object) ';';
+  private string saveFormat = "{0}" + SD1 + "{1}" + SD2;
   /// <summary>
   /// Record shape "id,count,binaryTime;".
   /// </summary>
-  private string saveFormat2 = "{0}" + (object) ',' + "{1}" + (object) ',' + "{2}" + (object) ';';
+  private string saveFormat2 = "{0}" + SD1 + "{1}" + SD1 + "{2}" + SD2;
   private const char SD1 = ',';
   private const char SD2 = ';';
 
@@ -29,27 +28,27 @@ public class ShopManager
     // ShopItem instances.
     this.ItemList = ShopDefine.Ins.ShopItems;
     this.Item2List = ShopDefine.Ins.ShopItems2;
-    string @string = SaveDataCtrl.GetString("SAVE_SM_SHOPDATA", string.Empty);
-    if (@string != string.Empty)
+    string saveData = SaveDataCtrl.GetString(SAVE_SM_SHOPDATA, string.Empty);
+    if (saveData != string.Empty)
     {
-      string[] strArray = @string.Split(';');
+      string[] records = saveData.Split(SD2);
       // Stops at Length - 1 to skip the empty piece after the final ';'.
-      for (int index = 0; index < strArray.Length - 1; ++index)
+      for (int index = 0; index < records.Length - 1; ++index)
       {
-        string[] split = strArray[index].Split(',');
+        string[] split = records[index].Split(SD1);
         ShopItem shopItem = this.GetItem(int.Parse(split[0]));
         // Saved ids missing from the catalogue are ignored.
         if (shopItem != null)
           shopItem.SetData(split[1]);
       }
     }
-    string str = SaveDataCtrl.GetString("SAVE_SM_SHOPDATA2", string.Empty);
-    if (!(str != string.Empty))
+    string saveData2 = SaveDataCtrl.GetString(SAVE_SM_SHOPDATA2, string.Empty);
+    if (saveData2 == string.Empty)
       return;
-    string[] strArray1 = str.Split(';');
-    for (int index = 0; index < strArray1.Length - 1; ++index)
+    string[] records2 = saveData2.Split(SD2);
+    for (int index = 0; index < records2.Length - 1; ++index)
     {
-      string[] split = strArray1[index].Split(',');
+      string[] split = records2[index].Split(SD1);
       ShopItem2 shopItem2 = this.GetItem2(int.Parse(split[0]));
       if (shopItem2 != null)
         shopItem2.SetData(split[1], split[2]);
@@ -68,22 +67,22 @@ public class ShopManager
 
   public void DestroyIns()
   {
-    ShopManager.instance = (ShopManager) null;
+    ShopManager.instance = null;
   }
 
-  public System.Collections.Generic.List<ShopItem> ItemList { get; private set; }
+  public List<ShopItem> ItemList { get; private set; }
 
-  public System.Collections.Generic.List<ShopItem2> Item2List { get; private set; }
+  public List<ShopItem2> Item2List { get; private set; }
 
-  public ShopItem GetItem(int id) => this.ItemList.FirstOrDefault<ShopItem>((Func<ShopItem, bool>) (item => item.Id == id));
+  public ShopItem GetItem(int id) => this.ItemList.FirstOrDefault(item => item.Id == id);
 
-  public ShopItem2 GetItem2(int id) => this.Item2List.FirstOrDefault<ShopItem2>((Func<ShopItem2, bool>) (item => item.Id == id));
+  public ShopItem2 GetItem2(int id) => this.Item2List.FirstOrDefault(item => item.Id == id);
 
   public bool CanBuy(int id)
   {
     ShopItem shopItem = this.GetItem(id);
     // NeedCnt is read before the purchase, so this checks the price of the next unit.
-    return (long) shopItem.NeedCnt <= (long) Cdm.Ins.Diamond && !shopItem.IsPublished;
+    return shopItem.NeedCnt <= (long) Cdm.Ins.Diamond && !shopItem.IsPublished;
   }
 
   /// <summary>
@@ -98,29 +97,27 @@ public class ShopManager
     // UpdateStatus reads below.
     switch (id)
     {
-      case 100:
-      case 101:
-      case 102:
-        Cdm ins1 = Cdm.Ins;
-        ins1.RemovalStone = (ObscuredLong) ((long) ins1.RemovalStone + (long) shopItem.BaseVal);
+      case ShopDefine.ST_REMOVALSTONE_5:
+      case ShopDefine.ST_REMOVALSTONE_45:
+      case ShopDefine.ST_REMOVALSTONE_200:
+        Cdm.Ins.RemovalStone += shopItem.BaseVal;
         break;
-      case 103:
+      case ShopDefine.ST_MONSTER_EGG:
         GetWindow.Show(PetManager.Ins.Create(PetManager.CreateTypes.Nomal, true));
         break;
-      case 104:
+      case ShopDefine.ST_GOLD_EGG:
         GetWindow.Show(PetManager.Ins.Create(PetManager.CreateTypes.Rare, true));
         break;
     }
-    Cdm ins2 = Cdm.Ins;
     // Must run before shopItem.Buy(), since NeedCnt grows as the count rises.
-    ins2.Diamond = (ObscuredLong) ((long) ins2.Diamond - shopItem.NeedCnt);
+    Cdm.Ins.Diamond -= shopItem.NeedCnt;
     shopItem.Buy();
     CharaManager.Ins.Chara.UpdateStatus();
     string str = string.Empty;
     // Rewrites every entry each time, so the save string always mirrors the whole list.
-    foreach (ShopItem shopItem1 in this.ItemList)
-      str += string.Format(this.saveFormat, (object) shopItem1.Id.ToString(), (object) shopItem1.Count.ToString());
-    SaveDataCtrl.SetString("SAVE_SM_SHOPDATA", str);
+    foreach (ShopItem item in this.ItemList)
+      str += string.Format(this.saveFormat, item.Id.ToString(), item.Count.ToString());
+    SaveDataCtrl.SetString(SAVE_SM_SHOPDATA, str);
   }
 
   public bool CanShowAdsEither()
@@ -128,7 +125,7 @@ public class ShopManager
     if (!AdsManager.Ins.CanPlayAdsMovie)
       return false;
     // True if either the diamond or the gold ad is off cooldown; max speed is not considered.
-    return !this.GetItem2(0).IsUsing || !this.GetItem2(1).IsUsing;
+    return !this.GetItem2(ShopDefine.TI_ADS_DIAMOND).IsUsing || !this.GetItem2(ShopDefine.TI_ADS_GOLD).IsUsing;
   }
 
   /// <summary>
@@ -140,18 +137,18 @@ public class ShopManager
   {
     if (!this.CanShowAds(id))
       return;
-    if (id == 0)
+    if (id == ShopDefine.TI_ADS_DIAMOND)
       AdsManager.Ins.PlayAdsMovie(AdsManager.MovieTypes.Diamond);
-    else if (id == 1)
+    else if (id == ShopDefine.TI_ADS_GOLD)
       AdsManager.Ins.PlayAdsMovie(AdsManager.MovieTypes.Gold);
-    else if (id == 2)
+    else if (id == ShopDefine.TI_ADS_MAX_SPEED)
       AdsManager.Ins.PlayAdsMovie(AdsManager.MovieTypes.MaxSpeed);
     // Cooldown and save happen right after PlayAdsMovie returns, whether or not the ad is
     // finished.
     this.GetItem2(id).ShowMovie();
     string str = string.Empty;
     foreach (ShopItem2 item2 in this.Item2List)
-      str += string.Format(this.saveFormat2, (object) item2.Id.ToString(), (object) item2.Count.ToString(), (object) item2.UsingNextTime.ToBinary().ToString());
-    SaveDataCtrl.SetString("SAVE_SM_SHOPDATA2", str);
+      str += string.Format(this.saveFormat2, item2.Id.ToString(), item2.Count.ToString(), item2.UsingNextTime.ToBinary().ToString());
+    SaveDataCtrl.SetString(SAVE_SM_SHOPDATA2, str);
   }
 }

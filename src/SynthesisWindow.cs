@@ -124,7 +124,7 @@ public class SynthesisWindow : Window {
 
 	private int SuccessRate {
 		get {
-			var value = ShopManager.Ins.GetItem(206).Val;    // 合成成功率UPアイテム(206)
+			var value = ShopManager.Ins.GetItem(ShopDefine.SP_SYNTHESIS_BOOK).Val;    // 合成成功率UPアイテム
 
 			var sumLv = 0;
 			foreach (var id in this.selectedIds) {
