@@ -103,7 +103,7 @@ public class Equipment {
 
   public void LvUp() {
     if (Cdm.Ins.DebugFlag) {
-      Lv = 99;
+      Lv = EquipmentManager.EQ_MAX_LV;
     } else {
       Lv++;
     }
@@ -111,7 +111,7 @@ public class Equipment {
 
   public void Refine(int opVal) {
     for (int i = 0; i < Options.Count; i++) {
-      if (Options[i].BaseId != 0) { continue; }
+      if (Options[i].BaseId != EquipmentOptionBaseDefine.EO_NONE) { continue; }
 
       Options[i] = new EquipmentOption(EquipmentOptionBaseDefine.Ins.GetRndId(), opVal);
       break;

@@ -129,7 +129,7 @@ public class EquipmentManager {
   /// </summary>
   public bool CanLvUp(int eqId) {
     // Level-ups stop at EQ_MAX_LV, and both gold and scrolls have to cover the cost.
-    return eqId == 0 ? false : GetEq(eqId).Lv < EQ_MAX_LV && GetLvUpGold(eqId) <= Cdm.Ins.Gold && GetLvUpEqMagicScroll(eqId) <= Cdm.Ins.EqMagicScroll;
+    return eqId != 0 && GetEq(eqId).Lv < EQ_MAX_LV && GetLvUpGold(eqId) <= Cdm.Ins.Gold && GetLvUpEqMagicScroll(eqId) <= Cdm.Ins.EqMagicScroll;
   }
 
   /// <summary>
@@ -137,7 +137,7 @@ public class EquipmentManager {
   /// </summary>
   public bool CanRefine(int eqId) {
     // Refining needs at least one empty option slot to fill.
-    return eqId == 0 ? false : GetEq(eqId).Options.Any(eq => eq.BaseId == (int)EquipmentOptionBaseDefine.EO_NONE) && GetRefineWorldStone(eqId) <= Cdm.Ins.BraveStone;
+    return eqId != 0 && GetEq(eqId).Options.Any(eq => eq.BaseId == EquipmentOptionBaseDefine.EO_NONE) && GetRefineWorldStone(eqId) <= Cdm.Ins.BraveStone;
   }
 
   /// <summary>
@@ -145,14 +145,14 @@ public class EquipmentManager {
   /// </summary>
   public bool CanRemoval(int eqId) {
     // Removal needs at least one option that is already filled.
-    return eqId == 0 ? false : GetEq(eqId).Options.Any(eq => eq.BaseId != (int)EquipmentOptionBaseDefine.EO_NONE) && GetRemovalStone(eqId) <= Cdm.Ins.RemovalStone;
+    return eqId != 0 && GetEq(eqId).Options.Any(eq => eq.BaseId != EquipmentOptionBaseDefine.EO_NONE) && GetRemovalStone(eqId) <= Cdm.Ins.RemovalStone;
   }
 
   /// <summary>
   /// Determines whether this instance can Marei the specified eqId.
   /// </summary>
   public bool CanMarei(int eqId) {
-    return eqId == 0 ? false : GetEq(eqId).Options.Any(eq => eq.BaseId != (int)EquipmentOptionBaseDefine.EO_NONE) && GetMareiCaveStone(eqId) <= Cdm.Ins.CaveStone;
+    return eqId != 0 && GetEq(eqId).Options.Any(eq => eq.BaseId != EquipmentOptionBaseDefine.EO_NONE) && GetMareiCaveStone(eqId) <= Cdm.Ins.CaveStone;
   }
 
   /// <summary>

@@ -24,8 +24,6 @@ public class EquipmentViewer {
 
     private Text lvUpGold, lvUpEqMagicScroll, refineWorldStone, removalStone, mareiCaveStone, dismantleBraveStone;
 
-    private static UnityEngine.Events.UnityAction fv, fw, fx, fy;
-
     /// <summary>
     /// Looks up every panel element by its hierarchy path and attaches all button listeners.
     /// Because the instance is cached, each listener is added once per instance; renaming any child
@@ -299,13 +297,13 @@ public class EquipmentViewer {
         dtlValue.text = isSelected ? NumCvt.Long2String(eq.Val) : string.Empty;
         // At level 99 the next-level increase and the level-up costs are left out (blank or
         // "---"), because no further level is shown.
-        dtlNext.text = isSelected && eq.Lv < 99 ? "+" + NumCvt.Long2String(eq.NextUpVal) : string.Empty;
+        dtlNext.text = isSelected && eq.Lv < EquipmentManager.EQ_MAX_LV ? "+" + NumCvt.Long2String(eq.NextUpVal) : string.Empty;
         dtlOp1.text = isSelected ? eq.Options[0].Description : string.Empty;
         dtlOp2.text = isSelected ? eq.Options[1].Description : string.Empty;
         dtlOp3.text = isSelected ? eq.Options[2].Description : string.Empty;
 
-        lvUpGold.text = isSelected && eq.Lv < 99 ? NumCvt.Long2String(EquipmentManager.Ins.GetLvUpGold(SelectedEquipmentId)) : "---";
-        lvUpEqMagicScroll.text = isSelected && eq.Lv < 99 ? NumCvt.Long2String(EquipmentManager.Ins.GetLvUpEqMagicScroll(SelectedEquipmentId)) : "---";
+        lvUpGold.text = isSelected && eq.Lv < EquipmentManager.EQ_MAX_LV ? NumCvt.Long2String(EquipmentManager.Ins.GetLvUpGold(SelectedEquipmentId)) : "---";
+        lvUpEqMagicScroll.text = isSelected && eq.Lv < EquipmentManager.EQ_MAX_LV ? NumCvt.Long2String(EquipmentManager.Ins.GetLvUpEqMagicScroll(SelectedEquipmentId)) : "---";
         refineWorldStone.text = isSelected ? NumCvt.Long2String(EquipmentManager.Ins.GetRefineWorldStone(SelectedEquipmentId)) : "---";
         removalStone.text = isSelected ? NumCvt.Long2String(EquipmentManager.Ins.GetRemovalStone(SelectedEquipmentId)) : "---";
         // The dismantle reward is cast to int before formatting, so any fractional part is dropped

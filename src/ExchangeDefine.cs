@@ -106,21 +106,19 @@ public class ExchangeDefine
         // The SPD book costs 1000 + 500 per purchase and is capped at 20. The last purchase costs
         // 1000 + 19*500 = 10500.
         list.Add(new ExchangeItem(BO_SPD_UP, ExchangeItem.Types.Book, ExchangeItem.NeedTypes.BraveStone, "SPD", Loc.Ins.Get(LocKey.EI_BOSPD), 1000, 500, 20, 1, 0, ImgCtrl.IconTypes.BookSpd));
-        // LC2EMS5 stands here in the maxCount slot, so the cap is numerically 30.
-        list.Add(new ExchangeItem(PO_HEAL_VALUE, ExchangeItem.Types.Potion, ExchangeItem.NeedTypes.BraveStone, Loc.Ins.Get(LocKey.ITEM_PO_HP), Loc.Ins.Get(LocKey.EI_PO_VAL), 10, 8, LC2EMS5, 1, 50, ImgCtrl.IconTypes.PotionHeal));
+        list.Add(new ExchangeItem(PO_HEAL_VALUE, ExchangeItem.Types.Potion, ExchangeItem.NeedTypes.BraveStone, Loc.Ins.Get(LocKey.ITEM_PO_HP), Loc.Ins.Get(LocKey.EI_PO_VAL), 10, 8, 30, 1, 50, ImgCtrl.IconTypes.PotionHeal));
         // The cooltime potions have an addVal of -1, so Val falls by 1 per purchase. Starting at
         // 30 with a cap of 20, the value goes down to 10.
-        list.Add(new ExchangeItem(PO_HEAL_COOLTIME, ExchangeItem.Types.Potion, ExchangeItem.NeedTypes.BraveStone, Loc.Ins.Get(LocKey.ITEM_PO_HP), Loc.Ins.Get(LocKey.EI_PO_COT), 10, 12, 20, -1, LC2EMS5, ImgCtrl.IconTypes.PotionHeal));
+        list.Add(new ExchangeItem(PO_HEAL_COOLTIME, ExchangeItem.Types.Potion, ExchangeItem.NeedTypes.BraveStone, Loc.Ins.Get(LocKey.ITEM_PO_HP), Loc.Ins.Get(LocKey.EI_PO_COT), 10, 12, 20, -1, 30, ImgCtrl.IconTypes.PotionHeal));
         // The value is 200 + 5*count with a cap of 60, so it tops out at 200 + 5*60 = 500. The
         // price then is 10 + 59*9 = 541 for the last purchase.
         list.Add(new ExchangeItem(PO_DMGUP_VALUE, ExchangeItem.Types.Potion, ExchangeItem.NeedTypes.BraveStone, Loc.Ins.Get(LocKey.ITEM_PO_DMGUP), Loc.Ins.Get(LocKey.EI_PO_VAL), 10, 9, 60, 5, 200, ImgCtrl.IconTypes.PotionDamageUp));
         list.Add(new ExchangeItem(PO_DMGUP_COOLTIME, ExchangeItem.Types.Potion, ExchangeItem.NeedTypes.BraveStone, Loc.Ins.Get(LocKey.ITEM_PO_DMGUP), Loc.Ins.Get(LocKey.EI_PO_COT), 10, 13, 150, -1, 300, ImgCtrl.IconTypes.PotionDamageUp));
-        // LC2EMS5 stands in the baseVal slot, so the duration starts at 30 and rises by 1 per
-        // purchase, up to 30 + 60 = 90.
-        list.Add(new ExchangeItem(PO_DMGUP_USINGTIME, ExchangeItem.Types.Potion, ExchangeItem.NeedTypes.BraveStone, Loc.Ins.Get(LocKey.ITEM_PO_DMGUP), Loc.Ins.Get(LocKey.EI_PO_DUR), 10, 15, 60, 1, LC2EMS5, ImgCtrl.IconTypes.PotionDamageUp));
-        list.Add(new ExchangeItem(PO_DMGCUT_VALUE, ExchangeItem.Types.Potion, ExchangeItem.NeedTypes.BraveStone, Loc.Ins.Get(LocKey.ITEM_PO_DMGCUT), Loc.Ins.Get(LocKey.EI_PO_VAL), 10, 9, LC2EMS5, 1, 200, ImgCtrl.IconTypes.PotionDamageCut));
+        // The duration starts at 30 and rises by 1 per purchase, up to 30 + 60 = 90.
+        list.Add(new ExchangeItem(PO_DMGUP_USINGTIME, ExchangeItem.Types.Potion, ExchangeItem.NeedTypes.BraveStone, Loc.Ins.Get(LocKey.ITEM_PO_DMGUP), Loc.Ins.Get(LocKey.EI_PO_DUR), 10, 15, 60, 1, 30, ImgCtrl.IconTypes.PotionDamageUp));
+        list.Add(new ExchangeItem(PO_DMGCUT_VALUE, ExchangeItem.Types.Potion, ExchangeItem.NeedTypes.BraveStone, Loc.Ins.Get(LocKey.ITEM_PO_DMGCUT), Loc.Ins.Get(LocKey.EI_PO_VAL), 10, 9, 30, 1, 200, ImgCtrl.IconTypes.PotionDamageCut));
         list.Add(new ExchangeItem(PO_DMGCUT_COOLTIME, ExchangeItem.Types.Potion, ExchangeItem.NeedTypes.BraveStone, Loc.Ins.Get(LocKey.ITEM_PO_DMGCUT), Loc.Ins.Get(LocKey.EI_PO_COT), 10, 13, 150, -1, 300, ImgCtrl.IconTypes.PotionDamageCut));
-        list.Add(new ExchangeItem(PO_DMGCUT_USINGTIME, ExchangeItem.Types.Potion, ExchangeItem.NeedTypes.BraveStone, Loc.Ins.Get(LocKey.ITEM_PO_DMGCUT), Loc.Ins.Get(LocKey.EI_PO_DUR), 10, 15, 60, 1, LC2EMS5, ImgCtrl.IconTypes.PotionDamageCut));
+        list.Add(new ExchangeItem(PO_DMGCUT_USINGTIME, ExchangeItem.Types.Potion, ExchangeItem.NeedTypes.BraveStone, Loc.Ins.Get(LocKey.ITEM_PO_DMGCUT), Loc.Ins.Get(LocKey.EI_PO_DUR), 10, 15, 60, 1, 30, ImgCtrl.IconTypes.PotionDamageCut));
         return list;
     }
 }

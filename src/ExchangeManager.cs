@@ -58,7 +58,6 @@ public class ExchangeManager
     private const string SAVE_EM_DATA = "excmcda";
 
     private static ExchangeManager instance;
-    private static System.Action gp;
     public List<ExchangeItem> ItemList { get; private set; }
 
     public ExchangeItem GetItem(int id)

@@ -12,14 +12,14 @@ public class ExchangeViewer
     {
         // The scene must contain Canvas/Menu/ExchangePanel with these child names, or Find returns
         // null and later calls fail.
-        var obj = GameObject.Find("Canvas").transform;
-        panel = obj.Find("Menu/ExchangePanel");
+        var canvas = GameObject.Find("Canvas").transform;
+        panel = canvas.Find("Menu/ExchangePanel");
 
-        var imp = panel.Find("ItemList/Viewport/Content");
-        itemContent = imp.Find("ItemContent");
-        bookContent = imp.Find("BookContent");
-        potionContent = imp.Find("PotionContent");
-        loginCoinContent = imp.Find("LoginCoinContent");
+        var listContent = panel.Find("ItemList/Viewport/Content");
+        itemContent = listContent.Find("ItemContent");
+        bookContent = listContent.Find("BookContent");
+        potionContent = listContent.Find("PotionContent");
+        loginCoinContent = listContent.Find("LoginCoinContent");
         // The Item tab is the one shown first, so UpdateContent refreshes it until another tab is
         // chosen.
         selectedContent = itemContent;
@@ -58,14 +58,14 @@ public class ExchangeViewer
         {
             // The id is copied into a local so each button's closure keeps its own item id.
             var id = item.Id;
-            var ei = InvokeCtrl.Ins.Inst(exItemPrefab);
-            ei.Find("Icon/Image").GetComponent<Image>().sprite = item.Image;
-            ei.Find("Description").GetComponent<Text>().text = item.Description;
-            ei.Find("ExchangeButton/Image").GetComponent<Image>().sprite = item.Icon;
-            ei.Find("ExchangeButton/NeedCount").GetComponent<Text>().text = item.NeedCount.ToString();
+            var row = InvokeCtrl.Ins.Inst(exItemPrefab);
+            row.Find("Icon/Image").GetComponent<Image>().sprite = item.Image;
+            row.Find("Description").GetComponent<Text>().text = item.Description;
+            row.Find("ExchangeButton/Image").GetComponent<Image>().sprite = item.Icon;
+            row.Find("ExchangeButton/NeedCount").GetComponent<Text>().text = item.NeedCount.ToString();
             // UpdateContent reads this id back to look up the item for each row.
-            ei.Find("ExchangeButton").GetComponent<ButtonData>().Id = id;
-            ei.Find("ExchangeButton").GetComponent<Button>().onClick.AddListener(() =>
+            row.Find("ExchangeButton").GetComponent<ButtonData>().Id = id;
+            row.Find("ExchangeButton").GetComponent<Button>().onClick.AddListener(() =>
             {
                 AudioCtrl.Ins.Play(AudioCtrl.Sound.Button);
                 ExchangeManager.Ins.Exchange(id);
@@ -93,7 +93,7 @@ public class ExchangeViewer
             {
                 Debug.Log("未実装");
             }
-            ei.SetParent(target, false);
+            row.SetParent(target, false);
         }
         // The initial refresh covers only the selected tab. Other tabs show build-time text until
         // they are switched to.
@@ -152,8 +152,7 @@ public class ExchangeViewer
 
             btnP.GetComponent<Button>().interactable = ExchangeManager.Ins.CanExchange(id);
             var nt = btnP.Find("NeedCount").GetComponent<Text>();
-            var needCount = item.NeedCount;
-            nt.text = needCount.ToString();
+            nt.text = item.NeedCount.ToString();
 
 
             child.Find("Description").GetComponent<Text>().text = item.Description;
@@ -196,7 +195,7 @@ public class ExchangeViewer
         else
         {
             Debug.Log("未実装:" + type.ToString());
-        };
+        }
         // The refresh runs after switching, so the newly shown tab reflects current prices and
         // balances.
         UpdateContent();

@@ -98,7 +98,7 @@ public class FusionWindow : Window
                 {
                     // Only items at level 99 are listed, so only fully levelled items can be
                     // fused.
-                    if (eq.Lv == 99)
+                    if (eq.Lv == EquipmentManager.EQ_MAX_LV)
                     {
                         int eqId = (int)eq.Id;
                         Transform eItem = InvokeCtrl.Ins.Inst(eqPrefab).transform;
@@ -317,11 +317,10 @@ public class FusionWindow : Window
         this.SelectEq();
 
         // Shows the shortage message when the CaveStone cost is above the amount owned.
-        ViewCtrl.SetActive(this.msg, this.needCaveStone > Cdm.Ins.CaveStone ? true : false);
+        ViewCtrl.SetActive(this.msg, this.needCaveStone > Cdm.Ins.CaveStone);
 
-        foreach (var x in this.rateContent)
+        foreach (Transform rtransform in this.rateContent)
         {
-            Transform rtransform = (Transform)x;
             rtransform.Find("Frame").GetComponent<Image>().color = ColorCtrl.Get(ColorCtrl.Color.White);
         }
         this.valText.text = this.successRate + " %";
@@ -347,9 +346,9 @@ public class FusionWindow : Window
     private void DeleteEqContent()
     {
         // Destroys every child of the item list so the next rank starts empty.
-        foreach (var x in this.eqContent)
+        foreach (Transform x in this.eqContent)
         {
-            InvokeCtrl.Ins.Dest(((Transform)x).gameObject, 0);
+            InvokeCtrl.Ins.Dest(x.gameObject, 0);
         }
     }
 }

@@ -37,7 +37,7 @@ public class GachaManager
     // SRで必要なダイヤ数
     private const int SRARE_NEED_DIAMOND = 600;
     // SRで必要なLoginCoin数
-    private const int NOMAL_NEED_LOGINCOIN = 2;
+    private const int SRARE_NEED_LOGINCOIN = 2;
     // レアで必要なLoginCoin数
     private const int RARE_NEED_LOGINCOIN = 5;
 
@@ -118,9 +118,7 @@ public class GachaManager
             {
                 if (type == Types.SRare)
                 {
-                    // SRare on login coins uses the 2-coin constant and Rare uses 5, following the
-                    // constant names as they stand.
-                    isYes = NOMAL_NEED_LOGINCOIN <= (int)LoginManager.Ins.LoginCoin;
+                    isYes = SRARE_NEED_LOGINCOIN <= (int)LoginManager.Ins.LoginCoin;
                 }
                 else if (type == Types.Rare)
                 {

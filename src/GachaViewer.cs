@@ -229,7 +229,7 @@ public class GachaViewer
     private void UpdateContent()
     {
         // Shows the error text only when the inventory is full.
-        ViewCtrl.SetActive(this.errorText, EquipmentManager.Ins.CanGetEq() ? false : true);
+        ViewCtrl.SetActive(this.errorText, !EquipmentManager.Ins.CanGetEq());
 
         this.diamondTxt.text = NumCvt.Long2String(Cdm.Ins.Diamond);
 

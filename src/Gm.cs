@@ -69,8 +69,8 @@ public class Gm {
 			if (status == Communication.Status.Success) {
 				// The response is split on commas and the second field is taken as the latest
 				// version; a reply with fewer fields throws inside this callback.
-				var latestVersion = respData.Split(',');
-				TemporaryData.LatestGameVersion = latestVersion[1];
+				var fields = respData.Split(',');
+				TemporaryData.LatestGameVersion = fields[1];
 
 				// System.Version compares component by component, so "1.10" counts as newer than
 				// "1.9"; a string it cannot parse throws here.
@@ -116,7 +116,7 @@ public class Gm {
 		// reload.
 		var saveTime = SaveDataCtrl.GetString(SAVE_GM_TIME, string.Empty);
 		if (saveTime != string.Empty) {
-			var time = saveTime.Split(',');
+			var time = saveTime.Split(SD);
 			healCoolTime = DateTime.FromBinary(long.Parse(time[0]));
 			dmgCutUsingTime = DateTime.FromBinary(long.Parse(time[1]));
 			dmgCutCoolTime = DateTime.FromBinary(long.Parse(time[2]));
@@ -436,7 +436,7 @@ public class Gm {
 
 			// 自動分解処理
 			if (Cdm.Ins.AutoDismantleRun && eq.Rate <= Cdm.Ins.AutoDismantleRate) {
-				if (eq.Options.Where(e => e.BaseId != 0).Count() <= Cdm.Ins.AutoDismantleOption) {
+				if (eq.Options.Where(e => e.BaseId != EquipmentOptionBaseDefine.EO_NONE).Count() <= Cdm.Ins.AutoDismantleOption) {
 					EquipmentManager.Ins.Dismantle((int) eq.Id);
 				}
 			}

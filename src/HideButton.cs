@@ -9,9 +9,6 @@ public class HideButton : MonoBehaviour {
 	/// </summary>
 	private float time = 0;
 
-	public HideButton() {
-	}
-
 	/// <summary>
 	/// ボタンを表示し続ける。
 	/// </summary>

@@ -48,8 +48,8 @@ public class Loc {
 
 		while (reader.Peek() > -1)
 		{
-			string[] equals = reader.ReadLine().Split(','); //,で区切ったのを配列であつかう
-			sDictionary.Add(equals[0].Replace("#",","), equals[1].Replace("#",",").Replace("\\n", "\n"));
+			string[] columns = reader.ReadLine().Split(','); //,で区切ったのを配列であつかう
+			sDictionary.Add(columns[0].Replace("#",","), columns[1].Replace("#",",").Replace("\\n", "\n"));
 		}
 	}
 

@@ -16,7 +16,7 @@ public class MareiWindow : Window
     /// <summary>
     /// -1 means no effect is selected; the action button does nothing in that state.
     /// </summary>
-    private int selectedId = -1;
+    private int selectedOptionIndex = -1;
 
     private MareiWindow()
     {
@@ -25,13 +25,13 @@ public class MareiWindow : Window
         this.doButton = Bg.Find("DoButton").GetComponent<Button>();
         this.doButton.onClick.AddListener(() =>
         {
-            if (selectedId != -1)
+            if (selectedOptionIndex != -1)
             {
                 AudioCtrl.Ins.Play(AudioCtrl.Sound.GachaGet);
                 // The range comes from the last effect clicked, as set in that effect's click
                 // handler.
                 var val = RndCtrl.GetValue(minVal, maxVal);
-                EquipmentManager.Ins.Marei(EquipmentViewer.Ins.SelectedEquipmentId, selectedId, val);
+                EquipmentManager.Ins.Marei(EquipmentViewer.Ins.SelectedEquipmentId, selectedOptionIndex, val);
                 EquipmentViewer.Ins.UpdateSelectedItem();
                 MessageWindow.Ins.ShowOkWindow("けんまかんりょう！", NumCvt.Long2String(val) + " にへんこうされました。");
                 this.SwitchWindow(false);
@@ -70,10 +70,10 @@ public class MareiWindow : Window
         var itemPrefab = Resources.Load<GameObject>("Prefabs/RemovalItem");
         for (int i = 0; i < options.Length; i++)
         {
-            // Empty effect slots are skipped, but val keeps the original array index so it still
+            // Empty effect slots are skipped, but optionIndex keeps the original array index so it still
             // points at the right option.
             if (options[i].BaseId == EquipmentOptionBaseDefine.EO_NONE) continue;
-            int val = i;
+            int optionIndex = i;
             var tr = InvokeCtrl.Ins.Inst(itemPrefab);
             tr.SetParent(content, false);
             tr.Find("Name").GetComponent<Text>().text = options[i].Description;
@@ -83,8 +83,8 @@ public class MareiWindow : Window
                 this.UnSelect();
                 this.doButton.interactable = true;
                 tr.Find("Frame").GetComponent<Image>().color = ColorCtrl.Get(ColorCtrl.Color.Red);
-                selectedId = val;
-                var op = EquipmentOptionBaseDefine.Ins.Get(EquipmentManager.Ins.GetEq(EquipmentViewer.Ins.SelectedEquipmentId).Options[val].BaseId);
+                selectedOptionIndex = optionIndex;
+                var op = EquipmentOptionBaseDefine.Ins.Get(EquipmentManager.Ins.GetEq(EquipmentViewer.Ins.SelectedEquipmentId).Options[optionIndex].BaseId);
                 var opVal = EquipmentOptionBaseDefine.Ins.GetOpVal((int)Cdm.Ins.MaxStageNo, EquipmentManager.Ins.GetEq(EquipmentViewer.Ins.SelectedEquipmentId).IsGacha);
                 minVal = op.MinValue;
                 // Only the maximum is scaled by the stage and gacha factor; for example, a max of
@@ -100,7 +100,7 @@ public class MareiWindow : Window
         this.valText.text = string.Empty;
         minVal = 0;
         maxVal = 0;
-        selectedId = -1;
+        selectedOptionIndex = -1;
         // Also resets rows still queued for destruction, which is harmless.
         foreach (Transform tr in content)
         {

@@ -119,7 +119,7 @@ public class PetBaseDefine
   /// </summary>
   public PetBase Get(int id)
   {
-    return petBaseList.FirstOrDefault(eq => eq.Id == id);
+    return petBaseList.FirstOrDefault(petBase => petBase.Id == id);
   }
 
   /// <summary>

@@ -26,10 +26,10 @@ public class PetManager
 
     var temp = SaveDataCtrl.GetString(SAVE_PETLIST, string.Empty);
     if (temp != string.Empty) {
-      var equipmentDatas = temp.Split(SD);
+      var petDatas = temp.Split(SD);
       // Each saved pet ends with ';', so the empty last piece is skipped.
-      for (int i = 0; i < equipmentDatas.Length - 1; i++) {
-        PetList.Add(new Pet(equipmentDatas[i]));
+      for (int i = 0; i < petDatas.Length - 1; i++) {
+        PetList.Add(new Pet(petDatas[i]));
       }
     }
     temp = SaveDataCtrl.GetString(SAVE_PETTEAM, string.Empty);
@@ -216,7 +216,7 @@ public class PetManager
   {
     var newId = 1;
     while (true) {
-      if (!PetList.Any(eq => eq.Id == newId)) {
+      if (!PetList.Any(pet => pet.Id == newId)) {
         break;
       }
       newId++;

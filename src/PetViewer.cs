@@ -90,7 +90,7 @@ public class PetViewer
         });
         dOutBtn = detail.Find("OutButton").GetComponent<Button>();
         dOutBtn.interactable = false;
-        dOutBtn.GetComponent<Button>().onClick.AddListener(delegate
+        dOutBtn.onClick.AddListener(delegate
         {
             AudioCtrl.Ins.Play(AudioCtrl.Sound.Button);
             EffectCtrl.Ins.Shake(dOutBtn.transform);

@@ -47,7 +47,7 @@ public class PrologueViewer : MonoBehaviour {
         aus = GetComponent<AudioSource>();
         aus.clip = AuBgm;
         // Uses the saved BGM volume, with 0.5 as the default when nothing has been saved.
-        aus.volume = SaveDataCtrl.GetFloat("SAVE_AC_BGM_VOL", 0.5f);
+        aus.volume = SaveDataCtrl.GetFloat(AudioCtrl.SAVE_AC_BGM_VOL, 0.5f);
         aus.Play();
 
         Transform canvas = GameObject.Find("Canvas").transform;
@@ -185,11 +185,11 @@ public class PrologueViewer : MonoBehaviour {
                 if (!TemporaryData.IsEpilogue)
                 {
                     btn.interactable = false;
-                    NameInputWindow.Ins.Show(new System.Action(() => {
+                    NameInputWindow.Ins.Show(() => {
                         talkCtrl.Init(talk2List);
                         type = Types.Talk2;
                         btn.interactable = true;
-                    }));
+                    });
                 }
                 else
                 {

@@ -37,11 +37,11 @@ public class RecodeWindow : Window{
             // cooldown allows it.
             Tweet.Share(Loc.Ins.Get(LocKey.RCW_M_TWEET), () => {
                 if (TimeManager.Ins.CanGetRecodeWorldStone) {
-                    Cdm.Ins.Diamond += 30;
+                    Cdm.Ins.Diamond += Cdm.RECODE_TWEET_DIAMOND;
                     // The next allowed time is set right after granting, so repeated shares within
                     // the cooldown give nothing.
                     TimeManager.Ins.SetRecodeNextTime();
-                    MessageWindow.Ins.ShowOkWindow(Loc.Ins.Get(LocKey.MW_T_CONFIRM), string.Format(Loc.Ins.Get(LocKey.MW_M_GET_WS), 30));
+                    MessageWindow.Ins.ShowOkWindow(Loc.Ins.Get(LocKey.MW_T_CONFIRM), string.Format(Loc.Ins.Get(LocKey.MW_M_GET_WS), Cdm.RECODE_TWEET_DIAMOND));
                     // Refresh hides or shows the countdown to match the new cooldown state.
                     this.UpdateContent();
                 }

@@ -42,7 +42,7 @@ public class ReincarnationManager{
     public long     BonusStage{
         // Bonus grows roughly as stage^1.754 plus 7; at stage 101 it is (long)(0.0286 * 101^1.754)
         // + 7 = 93.
-        get { return (long)(0.028599999845027924 * Math.Pow(Cdm.Ins.StageNo, 1.7539000511169434)) + 7; }
+        get { return (long)(0.0286f * Math.Pow(Cdm.Ins.StageNo, 1.7539f)) + 7; }
     }
     public long     BonusMovie{
         // The ad bonus is 10% of the stage bonus, rounded half away from zero; 93 gives 9.

@@ -46,16 +46,16 @@ public class RemovalWindow : Window{
         for(var i = 0; i < options.Length; i++){
             // Slots with BaseId 0 are skipped but still counted, so each button's index matches
             // the option's position in the list.
-            if (options[i].BaseId == 0) continue;
+            if (options[i].BaseId == EquipmentOptionBaseDefine.EO_NONE) continue;
             // Copied per iteration so each click handler captures its own index rather than the
             // shared loop variable.
-            var count = i;
+            var optionIndex = i;
             var item = InvokeCtrl.Ins.Inst(itemPrb);
             item.SetParent(this.content, false);
             item.Find("Name").GetComponent<Text>().text = options[i].Description;
             item.GetComponent<Button>().onClick.AddListener(() => {
                 AudioCtrl.Ins.Play(AudioCtrl.Sound.Button);
-                EquipmentManager.Ins.Removal(EquipmentViewer.Ins.SelectedEquipmentId, count);
+                EquipmentManager.Ins.Removal(EquipmentViewer.Ins.SelectedEquipmentId, optionIndex);
                 EquipmentViewer.Ins.UpdateSelectedItem();
                 this.SwitchWindow(false);
             });

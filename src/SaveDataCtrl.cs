@@ -9,7 +9,7 @@ public class SaveDataCtrl {
 	///////////////////////////////////////////////////////////////////////////////
 	public static int GetInt(string key, int defValue) {
 		// Values are stored as long and narrowed, so a saved value outside the int range wraps.
-		return (int)GetLong(key, (long)defValue);
+		return (int)GetLong(key, defValue);
 	}
 
 	public static long GetLong(string key, long defValue) {

@@ -26,9 +26,9 @@ public class SettingViewer {
     var seDwnBtn = soundPanel.Find("SeDownButton").GetComponent<Button>();
     seDwnBtn.onClick.AddListener(() => SetVol(AudioCtrl.Type.Se, false));
 
-    var goPanel = content.Find("GameVersion");
-    goPanel.Find("Now").GetComponent<Text>().text = TemporaryData.NowGameVersion;
-    goPanel.Find("Latest").GetComponent<Text>().text = TemporaryData.LatestGameVersion;
+    var versionPanel = content.Find("GameVersion");
+    versionPanel.Find("Now").GetComponent<Text>().text = TemporaryData.NowGameVersion;
+    versionPanel.Find("Latest").GetComponent<Text>().text = TemporaryData.LatestGameVersion;
   }
 
   public static SettingViewer Ins {

@@ -1101,8 +1101,8 @@ public class StageDefine
         long enemyHp = 50000;
         long enemyAtk = 2500;
         long enemyDef = 200;
-        long enemyReward = 1000000;
-        long enemyChest = 300000;
+        long enemyHit = 1000000;
+        long enemyCc = 300000;
 
         // First formula section: 7 x 10 x 10 x 10 = 7000 stages, numbered 3001 to 10000. All the
         // values below build up step by step and are never reset, so the order of the increments
@@ -1116,12 +1116,12 @@ public class StageDefine
             {
                 enemyHp += (long)(enemyHp * 0.25f);
             }
-            // Worked example for the first pass: enemyAtk becomes 2500 + 625 = 3125, enemyReward
-            // 1,250,000 and enemyChest 375,000. The 25% part is truncated to a whole number before
+            // Worked example for the first pass: enemyAtk becomes 2500 + 625 = 3125, enemyHit
+            // 1,250,000 and enemyCc 375,000. The 25% part is truncated to a whole number before
             // it is added.
             enemyAtk += (long)(enemyAtk * 0.25f);
-            enemyReward += (long)(enemyReward * 0.25f);
-            enemyChest += (long)(enemyChest * 0.25f);
+            enemyHit += (long)(enemyHit * 0.25f);
+            enemyCc += (long)(enemyCc * 0.25f);
 
             // Each group of 100 stages raises the reward multiplier by 0.075 and adds the flat
             // steps below. Over this section the multiplier grows by 70 x 0.075 = 5.25, from 400
@@ -1133,18 +1133,18 @@ public class StageDefine
                 enemyHp += 2000;
                 enemyAtk += 100;
                 enemyDef += 10;
-                enemyReward += 10000;
+                enemyHit += 10000;
 
 
-                // Each run of 10 stages adds a smaller step. enemyChest grows only here and in the
+                // Each run of 10 stages adds a smaller step. enemyCc grows only here and in the
                 // 25% raise; it gets no flat step in the loop above.
                 for (int iii = 0; iii < 10; iii++)
                 {
                     enemyHp += 300;
                     enemyAtk += 30;
                     enemyDef = enemyDef + 1;
-                    enemyReward += 3000;
-                    enemyChest += 3000;
+                    enemyHit += 3000;
+                    enemyCc += 3000;
 
                     // Ten stages share the same base values and differ only by the stage number
                     // they are multiplied by.
@@ -1154,7 +1154,7 @@ public class StageDefine
                         // stage 3001: reward is about 3001 * 400.075, roughly 1,200,625. The first
                         // enemy value is 3001 * 52300 = 156,952,300. The third is 3001 * 211 = 633,211.
                         sList.Add(new Stage(lv, (long)(lv * multiplier), new Enemy(lv * enemyHp, lv * enemyAtk, lv * enemyDef,
-                            enemyReward, enemyReward, 0.4f, enemyChest, 70, enemyReward)));
+                            enemyHit, enemyHit, 0.4f, enemyCc, 70, enemyHit)));
                         lv++;
                     }
                 }
@@ -1171,8 +1171,8 @@ public class StageDefine
             // on everything added so far. The cast truncates each raise to a whole number.
             enemyHp += (long)(enemyHp * 0.1f);
             enemyAtk += (long)(enemyAtk * 0.15f);
-            enemyReward += (long)(enemyReward * 0.15f);
-            enemyChest += (long)(enemyChest * 0.15f);
+            enemyHit += (long)(enemyHit * 0.15f);
+            enemyCc += (long)(enemyCc * 0.15f);
 
             for (int ii = 0; ii < 10; ii++)
             {
@@ -1183,7 +1183,7 @@ public class StageDefine
                 enemyHp += 2000;
                 enemyAtk += 100;
                 enemyDef += 10;
-                enemyReward += 10000;
+                enemyHit += 10000;
 
                 for (int iii = 0; iii < 10; iii++)
                 {
@@ -1192,15 +1192,15 @@ public class StageDefine
                     enemyHp += 150;
                     enemyAtk += 15;
                     enemyDef += 2;
-                    enemyReward += 1500;
-                    enemyChest += 1500;
+                    enemyHit += 1500;
+                    enemyCc += 1500;
 
                     for (int iiii = 0; iiii < 10; iiii++)
                     {
                         // As above, the values are scaled by the stage's own number. Products of
                         // the stage number and these values are long arithmetic, not float.
                         sList.Add(new Stage(lv, (long)(lv * multiplier), new Enemy(lv * enemyHp, lv * enemyAtk, lv * enemyDef,
-                            enemyReward, enemyReward, 0.3f, enemyChest, 85, enemyReward)));
+                            enemyHit, enemyHit, 0.3f, enemyCc, 85, enemyHit)));
                         lv++;
                     }
                 }

@@ -73,10 +73,10 @@ public abstract class Status {
 			var criticalRate = (attacker.Cc - Cr) / 100.0f + 0.05f;
 			      isCritical = RndCtrl.GetValue() < criticalRate;
 
-			var rewardRate = isCritical ? 1.5f + (attacker.Cd / 100.0f) : 1;
+			var damageRate = isCritical ? 1.5f + (attacker.Cd / 100.0f) : 1;
 			// Half the scaled attack minus a quarter of Def, rounded up, then varied by 0.9 to
 			// 1.1; e.g. Atk 100, Def 40, no critical gives ceil(50 - 10) = 40, so 36 to 44.
-			var value      = (long)((Math.Ceiling((attacker.Atk * rewardRate / 2f) - (Def / 4f))) * RndCtrl.GetValue(0.9f, 1.1f));
+			var value      = (long)((Math.Ceiling((attacker.Atk * damageRate / 2f) - (Def / 4f))) * RndCtrl.GetValue(0.9f, 1.1f));
 			      // A landed hit always deals at least 1, even when Def outweighs the attack.
 			      damage   = 0 < value ? value : 1;
 

@@ -17,8 +17,8 @@ public class SubMenuWindow : Window {
   private SubMenuWindow() {
     var rankingBtn = Bg.Find("RankingButton").GetComponent<Button>();
     rankingBtn.onClick.AddListener(() => OnClick(Types.Ranking));
-    var codeListBtn = Bg.Find("ArchiveButton").GetComponent<Button>();
-    codeListBtn.onClick.AddListener(() => OnClick(Types.Archive));
+    var archiveBtn = Bg.Find("ArchiveButton").GetComponent<Button>();
+    archiveBtn.onClick.AddListener(() => OnClick(Types.Archive));
     var codeBtn = Bg.Find("CodeButton").GetComponent<Button>();
     codeBtn.onClick.AddListener(() => OnClick(Types.Code));
     var recordBtn = Bg.Find("RecodeButton").GetComponent<Button>();

@@ -26,7 +26,7 @@ public class SynthesisWindow : Window {
 
 		var eqPrefab   = Resources.Load<GameObject>("Prefabs/SyEqButton");
 		var ratePrefab = Resources.Load<GameObject>("Prefabs/SyRateButton");
-		var rateTmp    = "";
+		var stars      = "";
 
 		// Builds one button per rank 1 to 6; the label grows by one star each pass.
 		for (var rate = 1; rate <= 6; rate++) {
@@ -34,8 +34,8 @@ public class SynthesisWindow : Window {
 			// Copied per pass so each click handler keeps its own rank instead of the shared loop
 			// variable.
 			var selectRate = rate;
-			rateTmp = rateTmp + "★";
-			rItem.Find("Frame/Text").GetComponent<Text>().text = rateTmp;
+			stars = stars + "★";
+			rItem.Find("Frame/Text").GetComponent<Text>().text = stars;
 			rItem.GetComponent<Button>().onClick.AddListener(() => {
 				AudioCtrl.Ins.Play(AudioCtrl.Sound.Button);
 				// Picking a rank resets all frames to white and clears the selection before this
@@ -96,10 +96,10 @@ public class SynthesisWindow : Window {
 			// Stones are spent before the roll, so they are lost on failure too.
 			Cdm.Ins.CaveStone -= this.NeedCaveStone;
 
-			var c = 0;
-			foreach (var go in this.selectedIds) {
-				if (EquipmentManager.Ins.GetEq(go).IsGacha) {
-					c++;
+			var gachaCnt = 0;
+			foreach (var eqId in this.selectedIds) {
+				if (EquipmentManager.Ins.GetEq(eqId).IsGacha) {
+					gachaCnt++;
 				}
 			}
 
@@ -108,7 +108,7 @@ public class SynthesisWindow : Window {
 			if (RndCtrl.GetValue() < (this.SuccessRate / 100.0f)) {		// 成功
 				// The result is one rank above the fused pieces; the second argument is true when
 				// at least 3 of the 10 were gacha pieces.
-				var newEq = EquipmentManager.Ins.CreateEquipment(this.selectedRate + 1, 3 <= c, RndCtrl.GetValue(1, 3));
+				var newEq = EquipmentManager.Ins.CreateEquipment(this.selectedRate + 1, 3 <= gachaCnt, RndCtrl.GetValue(1, 3));
 				GetWindow.Show(newEq);
 			} else {													// 失敗
 				MessageWindow.Ins.ShowOkWindow("しっぱい", "ごうせいに\nしっぱいしました(T_T)");

@@ -105,8 +105,6 @@ public class TalkDefine
 		talkList_SubBoss.Add(new Talk (Talk.Type.Steward, "がめんみぎうえの\nあおいろのポーションです。"));
 		talkList_SubBoss.Add(new Talk (Talk.Type.Steward, "クールタイムがながめなので\nちゅういしてください。"));
 		talkList_SubBoss.Add(new Talk (Talk.Type.King, "しょうちしました"));
-        // Dialogue text is kept exactly as written, including odd characters, since it is content
-        // rather than logic.
         talkList_SubBoss.Add(new Talk(Talk.Type.Steward, "e？"));
 
         TalkList.Add(TALK_SUBBOSS, talkList_SubBoss);
@@ -268,7 +266,6 @@ public class TalkDefine
 		talkList_500BossDied.Add(new Talk(Talk.Type.Steward, "ということで\nすこしおおめにおくっておきました。"));
 		talkList_500BossDied.Add(new Talk(Talk.Type.Steward, "「レアガチャ」\nひいてみてはいかがでしょう。"));
 		talkList_500BossDied.Add(new Talk(Talk.Type.King, "さて…つぎのとりひきを\nはじめよう♪"));
-		// Qualified with the class name here; it means the same as the bare constant used above.
 		TalkList.Add(TalkDefine.TALK_500BOSS_DIED, talkList_500BossDied);
 
 		List<Talk> talkList_600BossDied = new List<Talk>();
@@ -348,19 +345,17 @@ public class TalkDefine
         // Apology talk id 300; the 200 diamonds it mentions are not granted by this code.
         TalkList.Add(TALK_BUG_V_1_0_1, talkList_BugV101_Com);
 
-        List<Talk> talkList_BugV101 = new List<Talk>();
-        talkList_BugV101.Add(new Talk(Talk.Type.King, "さいきんはさむいのお。\nみなのもの、からだにはじゅうぶんきをつけるのじゃ。"));
-        talkList_BugV101.Add(new Talk(Talk.Type.Steward, "よくできました。"));
-        talkList_BugV101.Add(new Talk(Talk.Type.Steward, "さてさて、このたびモンスターからドロップするたからばこから「ケイヴストーン」というあかいいしがはっけんされました。"));
-        talkList_BugV101.Add(new Talk(Talk.Type.Steward, "そして、そうびのとくしゅのうりょくちをへんこうできる「けんま」もできるようになりました。"));
-        talkList_BugV101.Add(new Talk(Talk.Type.King, "さっすると、それは、その"));
-        talkList_BugV101.Add(new Talk(Talk.Type.Steward, "この「けんま」で「ケイヴストーン」をしようします。そうびの★によってひつようすうがかわるのでちゅういです。"));
-        talkList_BugV101.Add(new Talk(Talk.Type.Steward, "おためしで「20こ」そうふしておきました。つかってみてくださいね。"));
-        talkList_BugV101.Add(new Talk(Talk.Type.King, "われこそはー！サン"));
-        talkList_BugV101.Add(new Talk(Talk.Type.Steward, "つうしんりょうがむだになるので、ここまでにしますねー。\nひきつづき、がんばってください！"));
-        // The list variable is named for the apology but is the cave stone notice stored under id
-        // 301.
-        TalkList.Add(TALK_ADD_CAVE_STONE, talkList_BugV101);
+        List<Talk> talkList_AddCaveStone = new List<Talk>();
+        talkList_AddCaveStone.Add(new Talk(Talk.Type.King, "さいきんはさむいのお。\nみなのもの、からだにはじゅうぶんきをつけるのじゃ。"));
+        talkList_AddCaveStone.Add(new Talk(Talk.Type.Steward, "よくできました。"));
+        talkList_AddCaveStone.Add(new Talk(Talk.Type.Steward, "さてさて、このたびモンスターからドロップするたからばこから「ケイヴストーン」というあかいいしがはっけんされました。"));
+        talkList_AddCaveStone.Add(new Talk(Talk.Type.Steward, "そして、そうびのとくしゅのうりょくちをへんこうできる「けんま」もできるようになりました。"));
+        talkList_AddCaveStone.Add(new Talk(Talk.Type.King, "さっすると、それは、その"));
+        talkList_AddCaveStone.Add(new Talk(Talk.Type.Steward, "この「けんま」で「ケイヴストーン」をしようします。そうびの★によってひつようすうがかわるのでちゅういです。"));
+        talkList_AddCaveStone.Add(new Talk(Talk.Type.Steward, "おためしで「20こ」そうふしておきました。つかってみてくださいね。"));
+        talkList_AddCaveStone.Add(new Talk(Talk.Type.King, "われこそはー！サン"));
+        talkList_AddCaveStone.Add(new Talk(Talk.Type.Steward, "つうしんりょうがむだになるので、ここまでにしますねー。\nひきつづき、がんばってください！"));
+        TalkList.Add(TALK_ADD_CAVE_STONE, talkList_AddCaveStone);
 
     }
 

@@ -16,7 +16,7 @@ public class TalkManager
     /// </summary>
     private string saveFormat = "{0}" + SD1 + "{1}" + SD2;
 
-    Dictionary<int, bool> talkList;
+    Dictionary<int, bool> showedList;
 
     private static TalkManager instance;
     public static TalkManager Ins
@@ -38,12 +38,12 @@ public class TalkManager
 
     private TalkManager()
     {
-        talkList = new Dictionary<int, bool>();
+        showedList = new Dictionary<int, bool>();
         // Seeding from TalkDefine keys first means saved ids no longer defined are dropped on load
         // and newly defined ids start as not shown.
         foreach (int key in TalkDefine.Ins.TalkList.Keys)
         {
-            talkList.Add(key, false);
+            showedList.Add(key, false);
         }
         string load = SaveDataCtrl.GetString(SAVE_TALK_DATA, string.Empty);
         if (load != string.Empty)
@@ -55,9 +55,9 @@ public class TalkManager
             {
                 string[] value = data[i].Split(SD1);
                 int id = int.Parse(value[0]);
-                if(talkList.ContainsKey(id))
+                if(showedList.ContainsKey(id))
                 {
-                    talkList[id] = bool.Parse(value[1]);
+                    showedList[id] = bool.Parse(value[1]);
                 }
             }
         }
@@ -67,9 +67,9 @@ public class TalkManager
     {
         // Unknown ids report true so the caller treats them as already seen and does not show the
         // placeholder talk.
-        if(talkList.ContainsKey(id))
+        if(showedList.ContainsKey(id))
         {
-            return talkList[id];
+            return showedList[id];
         }
         Debug.Log("未実装:TalkId"+id);
         return true;
@@ -81,13 +81,13 @@ public class TalkManager
     /// </summary>
     public List<Talk> Get(int id)
     {
-        if(talkList.ContainsKey(id))
+        if(showedList.ContainsKey(id))
         {
-            talkList[id] = true;
+            showedList[id] = true;
             string saveStirng = string.Empty;
-            foreach(int key in talkList.Keys)
+            foreach(int key in showedList.Keys)
             {
-                saveStirng += string.Format(saveFormat, key.ToString(), talkList[key].ToString());
+                saveStirng += string.Format(saveFormat, key.ToString(), showedList[key].ToString());
             }
             SaveDataCtrl.SetString(SAVE_TALK_DATA, saveStirng);
         }
@@ -96,15 +96,15 @@ public class TalkManager
 
     public void Showed(int id)
     {
-        if(talkList.ContainsKey(id))
+        if(showedList.ContainsKey(id))
         {
-            talkList[id] = true;
+            showedList[id] = true;
         }
         // Unlike Get, this saves even when the id is unknown, rewriting the same data.
         string saveStirng = string.Empty;
-        foreach (int key in talkList.Keys)
+        foreach (int key in showedList.Keys)
         {
-            saveStirng += string.Format(saveFormat, key.ToString(), talkList[key].ToString());
+            saveStirng += string.Format(saveFormat, key.ToString(), showedList[key].ToString());
         }
         SaveDataCtrl.SetString(SAVE_TALK_DATA, saveStirng);
     }

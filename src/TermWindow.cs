@@ -10,7 +10,7 @@ public class TermWindow : Window
 
 	private TermWindow()
 	{
-		string[][] str = new string[][] { 
+		string[][] terms = new string[][] { 
 			new string[] { "STR", "STR(STRENGTH)\n\nちから。\nATKやCDがじょうしょうする。" }, 
 			new string[] { "VIT", "VIT(VITALITY)\n\nせいめいりょく。\nHPやDEFがじょうしょうする。" }, 
 			new string[] { "DEX", "DEX(DEXTERITY)\n\nきようさ。\nHITやCCがじょうしょうする。" }, 
@@ -48,30 +48,30 @@ public class TermWindow : Window
 		};
 		this.msg = Bg.Find("Msg/Text").GetComponent<UnityEngine.UI.Text>();
 		UnityEngine.Transform root = this.Bg.Find("ButtonList/Viewport/Content");
-		UnityEngine.GameObject original = Resources.Load<UnityEngine.GameObject>("Prefabs/TeItem");
-		for (int i = 0; i < str.Length; i += 2)
+		UnityEngine.GameObject prefab = Resources.Load<UnityEngine.GameObject>("Prefabs/TeItem");
+		for (int i = 0; i < terms.Length; i += 2)
 		{
-			UnityEngine.Transform transform = InvokeCtrl.Ins.Inst(original);
+			UnityEngine.Transform row = InvokeCtrl.Ins.Inst(prefab);
 			for (int j = 0; j < 2; j++)
 			{
 				int no = i + j;
-				if (no >= str.Length)
+				if (no >= terms.Length)
 				{
-					ViewCtrl.SetActive(transform.Find("Button1"), false);
+					ViewCtrl.SetActive(row.Find("Button1"), false);
 				}
 				else
 				{
-					string str2 = string.Empty + str[no][0];
-					UnityEngine.UI.Button bt = transform.Find("Button" + j.ToString()).GetComponent<UnityEngine.UI.Button>();
-					bt.transform.Find("Text").GetComponent<UnityEngine.UI.Text>().text = str2;
+					string termName = string.Empty + terms[no][0];
+					UnityEngine.UI.Button bt = row.Find("Button" + j.ToString()).GetComponent<UnityEngine.UI.Button>();
+					bt.transform.Find("Text").GetComponent<UnityEngine.UI.Text>().text = termName;
 					bt.onClick.AddListener(delegate
 					{
 						AudioCtrl.Ins.Play(AudioCtrl.Sound.Button);
-						this.msg.text = str[no][1];
+						this.msg.text = terms[no][1];
 					});
 				}
 			}
-			transform.SetParent(root, false);
+			row.SetParent(root, false);
 		}
 	}
 
