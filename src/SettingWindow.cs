@@ -66,9 +66,9 @@ public class SettingWindow : Window{
             Cdm.Ins.AutoDismantleOption = (int)f;
         });
 
-        var part = Bg.Find("GameVersion");
-        this.nowVer = part.Find("Now").GetComponent<Text>();
-        this.latestVer = part.Find("Latest").GetComponent<Text>();
+        var versionPanel = Bg.Find("GameVersion");
+        this.nowVer = versionPanel.Find("Now").GetComponent<Text>();
+        this.latestVer = versionPanel.Find("Latest").GetComponent<Text>();
     }
 
     public static SettingWindow Ins{

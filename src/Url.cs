@@ -12,10 +12,10 @@ public class Url{
 		string _URL = string.Empty;
 
         //常に必要な値
-        string _Item = string.Empty;
+        string _Query = string.Empty;
         // Every returned URL ends with this query, so a caller can append further parameters with
         // "&" but never with "?".
-        _Item += "?OS=" + "And";                                                //OSの種類
+        _Query += "?OS=" + "And";                                                //OSの種類
         //通常の項目
         switch(php){
             case Php.ConfirmNetWork:        _URL = "http://games.example/NewGame/ConfirmNetwork.php";  break;
@@ -25,7 +25,7 @@ public class Url{
             // An unlisted value leaves the base empty, so only "?OS=And" is returned.
             default: Debug.Log("未実装:" + php); break;
         }
-        return (_URL + _Item);
+        return (_URL + _Query);
 	}
 
 	/// <summary>

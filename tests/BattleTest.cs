@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The idle battle in the Main scene (JOBS.md 3, 4, 6, 7, 8): story pop-ups and the epilogue, the stage loop,
+/// The idle battle in the Main scene: story pop-ups and the epilogue, the stage loop,
 /// treasure chests with auto-dismantle, and the potions.
 /// </summary>
 public class BattleTest : Play
@@ -54,7 +54,7 @@ public class BattleTest : Play
         Game.Run(seconds);
     }
 
-    // ---- Jobs ----
+    // ---- Story, stage loop, drops and potions ----
 
     [Fact]
     public void EpilogueAfterTheStage1000BossPopUpThenMain()

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 11: the character tab (level up, SP, status, outfits, rebirth) and the character's rules.</summary>
+/// <summary>The character tab (level up, SP, status, outfits, rebirth) and the character's rules.</summary>
 public class CharaTest : Play
 {
     const string C = "Canvas/Menu/CharaPanel/Status/Viewport/Content/";

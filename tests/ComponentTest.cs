@@ -2,7 +2,7 @@ using DG.Tweening;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The components a scene may carry, each on an object of its own (job 25).</summary>
+/// <summary>The components a scene may carry, each on an object of its own.</summary>
 public class ComponentTest : Play
 {
     [Fact]

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 13: the equipment panel, its windows and the rules they rest on. The start's pop-ups stay
+/// <summary>The equipment panel, its windows and the rules they rest on. The start's pop-ups stay
 /// open, so the battle is paused and no chest changes the bag or the stones while a test runs.</summary>
 public class EquipmentTest : Play
 {

@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>Job 12: pets on the character tab (team slots, set and take out, level up, release) and their rules.</summary>
+/// <summary>Pets on the character tab (team slots, set and take out, level up, release) and their rules.</summary>
 public class PetTest : Play
 {
     const string P = "Canvas/Menu/CharaPanel/Pet/Viewport/Content/";

@@ -5,7 +5,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 5: the game's server stand-in (through WWW.Proxy), the rewarded-movie join and the share sheet.</summary>
+/// <summary>The game's server stand-in (through WWW.Proxy), the rewarded-movie join and the share sheet.</summary>
 public class ServerTest : Play
 {
     const string Message = "Canvas/Window/MessageWindow/Background/";

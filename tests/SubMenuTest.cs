@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 9 and 19-23: login coins and offline gold, the sub menu's windows and the debug window.</summary>
+/// <summary>Login coins and offline gold, the sub menu's windows and the debug window.</summary>
 public class SubMenuTest : Play
 {
     const string Message = "Canvas/Window/MessageWindow/Background/";
