@@ -353,8 +353,8 @@ public class Gm {
 			braveStonePer = 1f;
 			diamondPer = 1f;
 			eqPer = 1f;
-			// Bosses guarantee the brave stone, diamond and equipment; the cave stone chance only gains a
-			// bonus, so it is guaranteed only when its sum reaches 1.
+			// Bosses guarantee the brave stone, diamond and equipment; the cave stone chance only
+			// gains a bonus, so it is guaranteed only when its sum reaches 1.
 			cStonePer += 0.8f;
 
 		} else if (EnemyManager.Ins.Enemy.Type == Enemy.Types.SubBoss) {
@@ -476,7 +476,7 @@ public class Gm {
 
 		var per = 0.1f + ShopManager.Ins.GetItem(ShopDefine.ST_COORD3).Val / 100f + CharaManager.Ins.Chara.Td;
 		// Bosses and sub-bosses always drop a treasure chest; other enemies drop one with a 10%
-		// base chance plus shop item 303 (as a percent) plus Td.
+		// base chance plus ST_COORD3 (as a percent) plus Td.
 		if (RndCtrl.GetValue() < per || EnemyManager.Ins.Enemy.Type == Enemy.Types.Boss || EnemyManager.Ins.Enemy.Type == Enemy.Types.SubBoss) {
 			SetType(Types.GetTreasure);
 		} else {

@@ -76,7 +76,7 @@ public class PetManager
 
   public int PetTeamCnt
   {
-    // One slot plus the value of shop item 204; SetTeam only fills this many slots, though the
+    // One slot plus the value of SP_PET_EXPAND; SetTeam only fills this many slots, though the
     // array always has three.
     get{ return 1 + ShopManager.Ins.GetItem(ShopDefine.SP_PET_EXPAND).Val; }
   }

@@ -49,7 +49,7 @@ public class ReincarnationManager{
         get { return (this.IsPlayedAdsMovie) ? (long)Math.Round(this.BonusStage * 0.1f, MidpointRounding.AwayFromZero) : 0; }
     }
     public long     BonusWing{
-        // Shop item 201's value is a percentage of the stage bonus; a value of 50 with stage bonus
+        // SP_REINCARNATION_UP's value is a percentage of the stage bonus; a value of 50 with stage bonus
         // 93 gives 46.5, rounded to 47.
         get { return (long)Math.Round(this.BonusStage * ((float)ShopManager.Ins.GetItem(ShopDefine.SP_REINCARNATION_UP).Val / 100), MidpointRounding.AwayFromZero); }
     }

@@ -89,7 +89,7 @@ public class SettingWindow : Window{
     protected override void AfterShowWindow(){
         this.nowVer.text = TemporaryData.NowGameVersion;
         this.latestVer.text = TemporaryData.LatestGameVersion;
-        // The auto-dismantle section is shown only when shop item 205 is published, checked each
+        // The auto-dismantle section is shown only when SP_AUTO_DISMANTLE is published, checked each
         // time the window opens.
         ViewCtrl.SetActive(this.auto, ShopManager.Ins.GetItem(ShopDefine.SP_AUTO_DISMANTLE).IsPublished);
     }
